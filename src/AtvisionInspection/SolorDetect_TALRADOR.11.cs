@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using ATAiData;
-using ATvision_AI.Classbase;
-using ATvision_AI.OperationModule;
 using ClassBase;
 using HalconDotNet;
 using Microsoft.ML.OnnxRuntime.Tensors;

@@ -236,7 +236,7 @@ namespace AtvisionInspection
                     {
                         HTuple end_val57 = 2;
                         HTuple step_val57 = 1;
-                        for (J = 1; step_val57.Continue(J, end_val57, step_val57); J = J.TupleAdd(step_val57))
+                        for (J = 1; J.Continue(end_val57, step_val57); J = J.TupleAdd(step_val57))
                         {
                             ObjectSelected13.Dispose();
                             HOperatorSet.SelectObj(ConnectedRegions33, out ObjectSelected13, J);
@@ -357,7 +357,7 @@ namespace AtvisionInspection
                     {
                         HTuple end_val152 = 2;
                         HTuple step_val152 = 1;
-                        for (JJKK = 1; step_val152.Continue(JJKK, end_val152, step_val152); JJKK = JJKK.TupleAdd(step_val152))
+                        for (JJKK = 1; JJKK.Continue(end_val152, step_val152); JJKK = JJKK.TupleAdd(step_val152))
                         {
                             ObjectSelected15.Dispose();
                             HOperatorSet.SelectObj(ConnectedRegions35, out ObjectSelected15, JJKK);

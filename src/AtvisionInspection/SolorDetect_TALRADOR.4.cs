@@ -168,14 +168,14 @@ namespace AtvisionInspection
 
                     Sw.Restart();
                     //1.检测抽测
-                    empty(aiBitmap.Ho_Image, out tuple_Empty);
+                    DetectEmpty(out tuple_Empty);
                     Sw.Stop();
                     // During the initialisation run the timing text gets an extra prefix so it can
                     // be told apart from a production run.
                     var timeAi0 = (isINI ? "初始化：[空片检测]: " : "") + "[空片检测]: " + Sw.ElapsedMilliseconds.ToString();
                     Sw.Restart();
                     //2.传统检测不规则图形
-                    DetectUnregula(aiBitmap.Ho_Image, out tuple_Empty2, isINI
+                    DetecUnreggller(aiBitmap.Ho_Image, out tuple_Empty2
                         
                       );
                     Sw.Stop();
@@ -434,7 +434,7 @@ namespace AtvisionInspection
                     HOperatorSet.DispObj(temp7, _halHandle);
 
                     HOperatorSet.SmallestRectangle1(temp7, out HTuple row1, out HTuple column1, out HTuple row2, out HTuple column2);
-                    disp_message(_halHandle, ngFlawInfosEhance[i - 1], "window", row1, column2, "red", "false");
+                    HalconUtil.disp_message(_halHandle, ngFlawInfosEhance[i - 1], "window", row1, column2, "red", "false");
                 }
 
                 // The output is a capture of the window, so the red outlines and labels are burned

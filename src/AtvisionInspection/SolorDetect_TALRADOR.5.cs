@@ -76,7 +76,7 @@ namespace AtvisionInspection
                                 if (result >= 1)
                                 {
                                     stopWatch.Restart();
-                                    DetectBrokenBig(out result);
+                                    DetectLargeBreak(out result);
                                     stopWatch.Stop();
                                     brokenBigTime =stopWatch.ElapsedMilliseconds.ToString(); 
                                     if (result >= 1)

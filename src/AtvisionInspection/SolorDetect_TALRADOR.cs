@@ -1,6 +1,5 @@
 #define _UNICODE
 using ClassBase;
-using DogNetClass;
 using HalconDotNet;
 using Microsoft.ML.OnnxRuntime;
 using Microsoft.ML.OnnxRuntime.Tensors;

@@ -11,7 +11,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using static ATvision_AI.Models.YoloCocoP5Model;
 
-namespace MELLELIO
+namespace AtvisionInspection
 {
     class AtvisionAitype
     {

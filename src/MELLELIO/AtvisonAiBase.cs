@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Bitmap = System.Drawing.Bitmap;
 using Rectangle = System.Drawing.Rectangle;
-namespace MELLELIO
+namespace AtvisionInspection
 {
     [Serializable]
     class AtvisonAiBase

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using HalconDotNet;
-using ATAi;
 using System.Drawing;
 using ClassBase;
 
-namespace MELLELIO
+namespace AtvisionInspection
 {
     public partial class SolorDetect_TALRADOR : ClassBase.ImgProcessBase
     {

@@ -6,7 +6,7 @@ using System.Security;
 using ClassBase;
 using HalconDotNet;
 
-namespace MELLELIO
+namespace AtvisionInspection
 {
     public partial class SolorDetect_TALRADOR : ImgProcessBase
     {
@@ -14,7 +14,7 @@ namespace MELLELIO
         /// Detects hidden cracks inside the eroded cell region of glo_ImageCorrect and reports a
         /// flag and display regions. NoInlining keeps MethodBase.GetCurrentMethod() resolving to
         /// this method, so every result, region and error entry is tagged
-        /// "MELLELIO.SolorDetect_TALRADOR.DetectInnerHideCrack".
+        /// "AtvisionInspection.SolorDetect_TALRADOR.DetectInnerHideCrack".
         /// </summary>
         [Description("DebugBase，InnerHideCrack_内部隐裂")]
         [SecurityCritical]

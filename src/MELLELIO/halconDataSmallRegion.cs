@@ -1,4 +1,4 @@
-namespace MELLELIO
+namespace AtvisionInspection
 {
     class halconDataSmallRegion
     {

@@ -1,0 +1,40 @@
+using System;
+using System.Drawing;
+using System.IO;
+using HalconDotNet;
+
+namespace AtvisionInspection.Tests
+{
+    /// <summary>Test images, drawn with System.Drawing and read back through HALCON's ReadImage.</summary>
+    static class Images
+    {
+        public static HObject Draw(int width, int height, Action<Graphics> paint)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            using (var bmp = new Bitmap(width, height))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                paint(g);
+                bmp.Save(path);
+            }
+            HOperatorSet.ReadImage(out HObject image, path);
+            File.Delete(path);
+            return image;
+        }
+
+        static readonly Brush Cell = new SolidBrush(Color.FromArgb(100, 100, 100));
+
+        /// <summary>A grey cell, 240 by 160, on a white background.</summary>
+        public static HObject CellImage() => Draw(400, 300, g => g.FillRectangle(Cell, 70, 70, 240, 160));
+
+        /// <summary>A large cell with a 200 by 200 piece broken off a corner.</summary>
+        public static HObject BrokenCell() => Draw(600, 600, g =>
+        {
+            g.FillRectangle(Cell, 100, 100, 400, 400);
+            g.FillRectangle(Brushes.White, 300, 300, 200, 200);
+        });
+
+        public static HObject NoCell() => Draw(400, 300, g => { });
+    }
+}
