@@ -16,8 +16,11 @@ namespace ClassBase
         static void Write(string level, string message)
         {
             string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + level + " " + message;
-            Console.WriteLine(line);
-            if (path != null) File.AppendAllText(path, line + Environment.NewLine);
+            lock (typeof(LogUtil))
+            {
+                Console.WriteLine(line);
+                if (path != null) File.AppendAllText(path, line + Environment.NewLine);
+            }
         }
     }
 

@@ -4,10 +4,12 @@
 // Tukey-weighted line fit of contours. Also WriteObject/WriteTuple in a plain text format of
 // this stand-in's own.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 namespace HalconDotNet
 {
@@ -23,15 +25,20 @@ namespace HalconDotNet
             public double MeanDistance;
         }
 
-        static readonly Dictionary<long, List<LineMeasure>> models = new Dictionary<long, List<LineMeasure>>();
+        static readonly ConcurrentDictionary<long, List<LineMeasure>> models = new ConcurrentDictionary<long, List<LineMeasure>>();
         static long nextModel = 1;
 
         static List<LineMeasure> Model(HTuple handle) =>
             handle != null && handle.Length == 1 && handle.V[0] is long id && models.TryGetValue(id, out var m) ? m
                 : throw new HalconException(1302, "Wrong metrology model handle: " + handle);
 
-        public static void CreateMetrologyModel(out HTuple metrologyHandle) { metrologyHandle = nextModel; models[nextModel++] = new List<LineMeasure>(); }
-        public static void ClearMetrologyModel(HTuple metrologyHandle) { Model(metrologyHandle); models.Remove(metrologyHandle.L); }
+        public static void CreateMetrologyModel(out HTuple metrologyHandle)
+        {
+            long id = Interlocked.Increment(ref nextModel);
+            models[id] = new List<LineMeasure>();
+            metrologyHandle = id;
+        }
+        public static void ClearMetrologyModel(HTuple metrologyHandle) { Model(metrologyHandle); models.TryRemove(metrologyHandle.L, out _); }
         public static void SetMetrologyModelImageSize(HTuple metrologyHandle, HTuple width, HTuple height)
         {
             Model(metrologyHandle);

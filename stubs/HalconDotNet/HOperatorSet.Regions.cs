@@ -3,6 +3,7 @@
 // reference manual says for the parameter values the plug-in passes. A parameter value an
 // operator doesn't know (such as an empty string) raises a HalconException, as HALCON does.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -13,7 +14,7 @@ namespace HalconDotNet
 {
     public static partial class HOperatorSet
     {
-        static readonly Dictionary<string, HTuple> system = new Dictionary<string, HTuple>();
+        static readonly ConcurrentDictionary<string, HTuple> system = new ConcurrentDictionary<string, HTuple>();
 
         internal static HalconException WrongValue(string op, object value) =>
             new HalconException(1302, op + ": wrong value of control parameter: \"" + value + "\"");

@@ -3,7 +3,9 @@
 // regions (filled or as their margin, in the current colour and line width) and XLD contours;
 // DumpWindowImage returns the canvas as a three-channel image. No window is ever shown.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 using System.Linq;
 
 namespace HalconDotNet
@@ -33,7 +35,7 @@ namespace HalconDotNet
             }
         }
 
-        static readonly Dictionary<long, Window> windows = new Dictionary<long, Window>();
+        static readonly ConcurrentDictionary<long, Window> windows = new ConcurrentDictionary<long, Window>();
         static long nextWindow = 3600;
 
         static Window Win(HTuple handle)
@@ -48,11 +50,12 @@ namespace HalconDotNet
             int w = (int)Num(width, "open_window"), h = (int)Num(height, "open_window");
             if (w <= 0 || h <= 0) throw WrongValue("open_window", w + "x" + h);
             var win = new Window { W = w, H = h, R2 = h - 1, C2 = w - 1, Px = Enumerable.Range(0, 3).Select(_ => new byte[w * h]).ToArray() };
-            windowHandle = nextWindow;
-            windows[nextWindow++] = win;
+            long id = Interlocked.Increment(ref nextWindow);
+            windows[id] = win;
+            windowHandle = id;
         }
 
-        public static void CloseWindow(HTuple windowHandle) { Win(windowHandle); windows.Remove(windowHandle.L); }
+        public static void CloseWindow(HTuple windowHandle) { Win(windowHandle); windows.TryRemove(windowHandle.L, out _); }
 
         public static void ClearWindow(HTuple windowHandle) { foreach (var ch in Win(windowHandle).Px) Array.Clear(ch, 0, ch.Length); }
 
