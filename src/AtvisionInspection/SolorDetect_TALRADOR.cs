@@ -152,7 +152,7 @@ namespace AtvisionInspection
         /// <summary>
         /// 全局句柄
         /// </summary>
-        static HTuple _halHandle = new HTuple();
+        static HTuple _halHandle;
 
 
         /// <summary>

@@ -38,3 +38,19 @@ namespace AtvisionInspection.Tests
         public static HObject NoCell() => Draw(400, 300, g => { });
     }
 }
+
+namespace AtvisionInspection.Tests
+{
+    static class Pixels
+    {
+        /// <summary>An image's pixels as a bitmap, through HALCON's WriteImage.</summary>
+        public static Bitmap Of(HObject image)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            HOperatorSet.WriteImage(image, "png", 0, path);
+            var bmp = new Bitmap(new MemoryStream(File.ReadAllBytes(path)));
+            File.Delete(path);
+            return bmp;
+        }
+    }
+}
