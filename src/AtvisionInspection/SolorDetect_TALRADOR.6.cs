@@ -73,13 +73,13 @@ namespace AtvisionInspection
             // read. Each later path then overrides or keeps it.
             pts_to_best_line(out ho_Line, hv_Rows, hv_Cols, 4, out hv_Row1, out hv_Col1, out hv_Row2, out hv_Col2);
 
-            HOperatorSet.GetMetrologyObjectResult(hv_MetrologyHandle, "all", "all", "result_type", "all_param", out hv_Wait);
+            HOperatorSet.GetMetrologyObjectResult(hv_MetrologyHandle, "all", "all", "result_type", "score", out hv_Wait);
             HOperatorSet.GetMetrologyObjectResult(hv_MetrologyHandle, "all", "all", "result_type", "used_threshold", out hv_Noise);
             HOperatorSet.GetMetrologyObjectResult(hv_MetrologyHandle, "all", "all", "result_type", "used_edge_distance", out hv_MinThreshold);
 
-            // Sigma holds the sort order of the all_param result, and Smooth is its last position,
-            // so the selected instance is the one whose parameter value sorts highest. If there is
-            // no result, Smooth is -1 and Line keeps the fit from the edge points.
+            // Sigma holds the sort order of the instances' scores, and Smooth is its last position,
+            // so the selected instance is the one with the highest score. If there is no result,
+            // Smooth is -1 and Line keeps the fit from the edge points.
             HOperatorSet.TupleSortIndex(hv_Wait, out hv_Sigma);
             hv_Smooth = new HTuple(hv_Sigma.TupleLength()) - 1;
             if ((int)(new HTuple(hv_Smooth.TupleGreaterEqual(0))) != 0)

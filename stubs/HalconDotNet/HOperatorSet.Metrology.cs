@@ -22,7 +22,7 @@ namespace HalconDotNet
             public string Select = "all", Transition = "all";
             public List<double> EdgeRows = new List<double>(), EdgeCols = new List<double>();
             public double[] Result;   // row_begin, column_begin, row_end, column_end of the fitted line
-            public double MeanDistance;
+            public double MeanDistance, Score;
         }
 
         static readonly ConcurrentDictionary<long, List<LineMeasure>> models = new ConcurrentDictionary<long, List<LineMeasure>>();
@@ -169,6 +169,7 @@ namespace HalconDotNet
             double Pr(double r, double c) => r - nr * (nr * r + nc * c - dist);
             double Pc(double r, double c) => c - nc * (nr * r + nc * c - dist);
             o.Result = new[] { Pr(o.R1, o.C1), Pc(o.R1, o.C1), Pr(o.R2, o.C2), Pc(o.R2, o.C2) };
+            o.Score = bestScore;
             o.MeanDistance = rows.Select((r, i) => Math.Abs(nr * r + nc * cols[i] - dist)).Average();
         }
 
@@ -207,7 +208,7 @@ namespace HalconDotNet
             var found = Selected(metrologyHandle, index).Where(o => o.Result != null).ToList();
             switch (Str(genParamValue, op))
             {
-                case "all_param": parameter = Tuple(found.SelectMany(o => o.Result)); break;
+                case "score": parameter = Tuple(found.Select(o => o.Score)); break;
                 case "used_threshold": parameter = Tuple(found.Select(o => o.Threshold)); break;
                 case "used_edge_distance": parameter = Tuple(found.Select(o => o.MeanDistance)); break;
                 default: throw WrongValue(op, genParamValue);
