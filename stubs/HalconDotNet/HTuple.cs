@@ -9,8 +9,6 @@ using System.Linq;
 
 namespace HalconDotNet
 {
-    public enum HTupleType { EMPTY = 0, INTEGER = 1, LONG = 129, DOUBLE = 2, STRING = 4, MIXED = 8 }
-
     public class HTuple
     {
         internal readonly List<object> V = new List<object>();
@@ -19,31 +17,17 @@ namespace HalconDotNet
         public HTuple(int v) { V.Add((long)v); }
         public HTuple(long v) { V.Add(v); }
         public HTuple(double v) { V.Add(v); }
-        public HTuple(float v) { V.Add((double)v); }
         public HTuple(string v) { V.Add(v); }
         public HTuple(bool v) { V.Add(v ? 1L : 0L); }
         public HTuple(IntPtr v) { V.Add(v.ToInt64()); }
         public HTuple(HTuple t) { if (t != null) V.AddRange(t.V); }
         public HTuple(params int[] v) { foreach (var x in v) V.Add((long)x); }
-        public HTuple(params long[] v) { foreach (var x in v) V.Add(x); }
         public HTuple(params double[] v) { foreach (var x in v) V.Add(x); }
         public HTuple(params string[] v) { V.AddRange(v); }
         public HTuple(params HTuple[] t) { foreach (var x in t) V.AddRange(x.V); }
         internal HTuple(IEnumerable<object> v) { V.AddRange(v); }
 
         public int Length => V.Count;
-
-        public HTupleType Type
-        {
-            get
-            {
-                if (V.Count == 0) return HTupleType.EMPTY;
-                if (V.All(x => x is long)) return HTupleType.LONG;
-                if (V.All(x => x is double)) return HTupleType.DOUBLE;
-                if (V.All(x => x is string)) return HTupleType.STRING;
-                return HTupleType.MIXED;
-            }
-        }
 
         public HTuple this[int index]
         {
@@ -81,22 +65,14 @@ namespace HalconDotNet
         public string S { get { var o = Single(); return o as string ?? throw new HalconException(1401, "Wrong type of control parameter: a string was expected"); } }
         public double[] DArr => V.Select(Num).ToArray();
         public int[] IArr => V.Select(x => (int)Num(x)).ToArray();
-        public long[] LArr => V.Select(x => (long)Num(x)).ToArray();
         public string[] SArr => V.Select(x => x as string ?? Str(x)).ToArray();
-        public double[] ToDArr() => DArr;
-        public int[] ToIArr() => IArr;
-        public string[] ToSArr() => SArr;
 
         public static implicit operator HTuple(int v) => new HTuple(v);
         public static implicit operator HTuple(long v) => new HTuple(v);
         public static implicit operator HTuple(double v) => new HTuple(v);
-        public static implicit operator HTuple(float v) => new HTuple(v);
         public static implicit operator HTuple(string v) => new HTuple(v);
         public static implicit operator HTuple(bool v) => new HTuple(v);
         public static implicit operator HTuple(IntPtr v) => new HTuple(v);
-        public static implicit operator HTuple(int[] v) => new HTuple(v);
-        public static implicit operator HTuple(double[] v) => new HTuple(v);
-        public static implicit operator HTuple(string[] v) => new HTuple(v);
         public static implicit operator int(HTuple t) => t.I;
         public static implicit operator double(HTuple t) => t.D;
         public static implicit operator string(HTuple t) => t.S;
