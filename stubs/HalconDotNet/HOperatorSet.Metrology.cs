@@ -61,7 +61,7 @@ namespace HalconDotNet
         public static void SetMetrologyObjectParam(HTuple metrologyHandle, HTuple index, HTuple genParamName, HTuple genParamValue)
         {
             const string op = "set_metrology_object_param";
-            var objs = index.Length == 1 && index.V[0] is string s && s == "all" ? Model(metrologyHandle) : index.IArr.Select(i => Model(metrologyHandle)[i]).ToList();
+            var objs = Selected(metrologyHandle, index);
             string name = genParamName.Length == 1 ? genParamName.V[0] as string : null;
             foreach (var o in objs)
                 switch (name)
@@ -85,14 +85,6 @@ namespace HalconDotNet
                 }
         }
 
-        static double Bilinear(ImageData img, double r, double c)
-        {
-            r = Math.Max(0, Math.Min(img.Height - 1, r)); c = Math.Max(0, Math.Min(img.Width - 1, c));
-            int r0 = (int)r, c0 = (int)c, r1 = Math.Min(r0 + 1, img.Height - 1), c1 = Math.Min(c0 + 1, img.Width - 1);
-            double fr = r - r0, fc = c - c0;
-            return (1 - fr) * ((1 - fc) * img.Get(0, r0, c0) + fc * img.Get(0, r0, c1)) + fr * ((1 - fc) * img.Get(0, r1, c0) + fc * img.Get(0, r1, c1));
-        }
-
         /// <summary>Measures every line object's edges in the image, then fits each line robustly to them.</summary>
         public static void ApplyMetrologyModel(HObject image, HTuple metrologyHandle)
         {
@@ -109,7 +101,7 @@ namespace HalconDotNet
                 {
                     double t = len * (i + 0.5) / o.NumMeasures, cr = o.R1 + dr * t, cc = o.C1 + dc * t;
                     var profile = Enumerable.Range(-half, 2 * half + 1).Select(s =>
-                        Enumerable.Range(-w, 2 * w + 1).Average(k => Bilinear(img, cr + nr * s + dr * k, cc + nc * s + dc * k))).ToArray();
+                        Enumerable.Range(-w, 2 * w + 1).Average(k => img.Bilinear(0, cr + nr * s + dr * k, cc + nc * s + dc * k))).ToArray();
                     var edges = Edges(profile, o.Sigma, o.Threshold, o.Transition);
                     if (o.Select == "first") edges = edges.Take(1).ToList();
                     if (o.Select == "last") edges = edges.Skip(Math.Max(0, edges.Count - 1)).ToList();

@@ -236,16 +236,8 @@ namespace HalconDotNet
                 var domain = TransRegion(img.Domain, m).Intersect(img.Full);
                 var chans = img.Channels.Select(_ => new byte[img.Width * img.Height]).ToArray();
                 foreach (var (r, c) in domain.Pixels())
-                {
-                    double sr = Math.Max(0, Math.Min(img.Height - 1, inv[0] * r + inv[1] * c + inv[2]));
-                    double sc = Math.Max(0, Math.Min(img.Width - 1, inv[3] * r + inv[4] * c + inv[5]));
-                    int r0 = (int)sr, c0 = (int)sc, r1 = Math.Min(r0 + 1, img.Height - 1), c1 = Math.Min(c0 + 1, img.Width - 1);
-                    double fr = sr - r0, fc = sc - c0;
                     for (int k = 0; k < chans.Length; k++)
-                        chans[k][r * img.Width + c] = (byte)Round(
-                            (1 - fr) * ((1 - fc) * img.Get(k, r0, c0) + fc * img.Get(k, r0, c1)) +
-                            fr * ((1 - fc) * img.Get(k, r1, c0) + fc * img.Get(k, r1, c1)));
-                }
+                        chans[k][r * img.Width + c] = (byte)Round(img.Bilinear(k, inv[0] * r + inv[1] * c + inv[2], inv[3] * r + inv[4] * c + inv[5]));
                 return new ImageData(img.Width, img.Height, chans, domain);
             }));
         }
@@ -372,7 +364,7 @@ namespace HalconDotNet
         {
             var res = Regions(regions, "smallest_rectangle2").Select(reg =>
             {
-                var hull = Hull(reg.Runs.SelectMany(r => new[] { (x: (double)r.C1, y: (double)r.R), (x: (double)r.C2, y: (double)r.R) }).Distinct().ToList());
+                var hull = Hull(reg);
                 if (hull.Count == 0) return new[] { 0.0, 0, 0, 0, 0 };
                 double best = double.MaxValue; double[] result = { hull[0].y, hull[0].x, 0, 0, 0 };
                 for (int i = 0; i < Math.Max(1, hull.Count); i++)
@@ -399,9 +391,11 @@ namespace HalconDotNet
             length1 = Tuple(res.Select(r => r[3])); length2 = Tuple(res.Select(r => r[4]));
         }
 
-        static List<(double x, double y)> Hull(List<(double x, double y)> pts)
+        /// <summary>The convex hull (x = column, y = row) of the region's pixel centres.</summary>
+        static List<(double x, double y)> Hull(Region reg)
         {
-            pts = pts.OrderBy(p => p.x).ThenBy(p => p.y).ToList();
+            var pts = reg.Runs.SelectMany(r => new[] { (x: (double)r.C1, y: (double)r.R), (x: (double)r.C2, y: (double)r.R) })
+                .Distinct().OrderBy(p => p.x).ThenBy(p => p.y).ToList();
             if (pts.Count < 3) return pts;
             double Cross((double x, double y) o, (double x, double y) a, (double x, double y) b) => (a.x - o.x) * (b.y - o.y) - (a.y - o.y) * (b.x - o.x);
             var h = new List<(double x, double y)>();
@@ -421,7 +415,7 @@ namespace HalconDotNet
         /// <summary>The region's smallest width over all directions (pixel centres).</summary>
         static double MinDiameter(Region r)
         {
-            var hull = Hull(r.Runs.SelectMany(x => new[] { (x: (double)x.C1, y: (double)x.R), (x: (double)x.C2, y: (double)x.R) }).Distinct().ToList());
+            var hull = Hull(r);
             if (hull.Count < 3) return 0;
             return Enumerable.Range(0, hull.Count).Min(i =>
             {

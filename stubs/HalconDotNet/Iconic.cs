@@ -231,6 +231,15 @@ namespace HalconDotNet
         public ImageData WithDomain(Region domain) => new ImageData(Width, Height, Channels, domain);
         public Region Full => Region.Rect(0, 0, Height - 1, Width - 1);
         public byte Get(int ch, int r, int c) => Channels[ch][r * Width + c];
+
+        /// <summary>The bilinearly interpolated grey value at (r, c), clamped to the image.</summary>
+        public double Bilinear(int ch, double r, double c)
+        {
+            r = Math.Max(0, Math.Min(Height - 1, r)); c = Math.Max(0, Math.Min(Width - 1, c));
+            int r0 = (int)r, c0 = (int)c, r1 = Math.Min(r0 + 1, Height - 1), c1 = Math.Min(c0 + 1, Width - 1);
+            double fr = r - r0, fc = c - c0;
+            return (1 - fr) * ((1 - fc) * Get(ch, r0, c0) + fc * Get(ch, r0, c1)) + fr * ((1 - fc) * Get(ch, r1, c0) + fc * Get(ch, r1, c1));
+        }
     }
 
     internal sealed class Xld : Iconic
