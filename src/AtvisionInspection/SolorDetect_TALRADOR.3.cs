@@ -283,7 +283,7 @@ namespace AtvisionInspection
             if (ho_imageDisp != null)
                 ho_imageDisp.Dispose();
             if (ho_ImageOri != null)
-                ho_imageDisp?.Dispose();
+                ho_ImageOri.Dispose();
             // Runs after the previous results are cleared and before the new image is copied in.
             AT_InitAlgorithmBase();
             testTime = string.Empty;

@@ -129,6 +129,7 @@ namespace AtvisionInspection
                 }
                 else
                 {
+                    ho_ImageOri?.Dispose();
                     ho_ImageOri = glo_Image.CopyObj(1, -1);
                 }
             }
@@ -147,12 +148,14 @@ namespace AtvisionInspection
                 string timeTrad1 = "06:" + secondLargeBreakTime + "_" + "12:" + brokenBigTime + "_" + "xsolor:" + correctTime + "_";
                 string timeTrad2 = "doublesolor" + doubleSolorTime + "_" + "linerChip" + linerTime + "_" + "ochip" + brokenTime;
                 timeTradSignal = timeTrad0 + timeTrad1 + timeTrad2;
-                HTuple area, row, col;
-                HOperatorSet.AreaCenter(ho_ImageOri, out area, out row, out col);
-                // The raw image is copied back only when ho_ImageOri is both invalid and has no
-                // positive area.
-                if (!HalconUtil.IsHObjValid(ho_ImageOri) && area <= 0)
+                HTuple area = 0, row, col;
+                // The raw image is copied back when ho_ImageOri is invalid or has no positive
+                // area. An invalid object is not measured, so the area stays 0.
+                if (HalconUtil.IsHObjValid(ho_ImageOri))
+                    HOperatorSet.AreaCenter(ho_ImageOri, out area, out row, out col);
+                if (area <= 0)
                 {
+                    ho_ImageOri?.Dispose();
                     ho_ImageOri = glo_Image.CopyObj(1, -1);
                 }
             }

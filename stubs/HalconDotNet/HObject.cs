@@ -1,6 +1,7 @@
 // Stand-in for MVTec HALCON's .NET iconic object (HalconDotNet.HObject), which can't be had here.
 // An object is a tuple of iconic elements (images, regions, XLD contours), indexed from 1.
-// As in HALCON, a copy shares the elements' data; Dispose leaves the object uninitialized.
+// As in HALCON, a copy shares the elements' data; Dispose leaves the object uninitialized, and an
+// uninitialized (or null) object handed to an operator raises a HalconException.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,12 +16,11 @@ namespace HalconDotNet
         internal HObject(IEnumerable<Iconic> elems) { Elems = elems.ToList(); }
         internal static HObject Of(params Iconic[] elems) => new HObject(elems);
 
-        internal List<Iconic> Items => Elems ?? new List<Iconic>();
-        /// <summary>A null or uninitialized object counts as empty.</summary>
-        internal static List<Iconic> ItemsOf(HObject o) => o?.Items ?? new List<Iconic>();
+        internal List<Iconic> Items => Elems ?? throw new HalconException("uninitialized iconic object");
+        internal static List<Iconic> ItemsOf(HObject o) => (o ?? throw new HalconException("uninitialized iconic object")).Items;
 
         public bool IsInitialized() => Elems != null;
-        public int CountObj() => Items.Count;
+        public int CountObj() => Elems?.Count ?? 0;
 
         public HObject CopyObj(int index, int numObj)
         {

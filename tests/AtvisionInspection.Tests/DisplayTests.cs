@@ -26,6 +26,13 @@ namespace AtvisionInspection.Tests
             // The empty check's bright region (the background) is drawn in its colour, lime.
             Assert.Equal(Color.FromArgb(0, 255, 0), picture.GetPixel(5, 5));
             Assert.Equal(Color.FromArgb(100, 100, 100), picture.GetPixel(100, 75));
+
+            // The next cycle releases this cycle's original image and shows its own.
+            HObject first = plugin.ho_ImageOri;
+            plugin.UpdataPare(Images.CellImage(), new List<object>());
+            Assert.False(first.IsInitialized());
+            plugin.TestMain();
+            Assert.Equal(Color.FromArgb(100, 100, 100), Pixels.Of(plugin.DrawDisplayImg()).GetPixel(100, 75));
         }
 
         [Fact]
