@@ -55,10 +55,9 @@ namespace AtvisionInspection
             HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "num_instances", 1);
             HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "num_measures", hv_PiontNum);
             HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "measure_interpolation", 1);
-            HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "min_score", hv_Threshold);
+            HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "measure_threshold", hv_Threshold);
             HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "measure_select", hv_Select);
             HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "measure_transition", hv_Polarity);
-            HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "", "");
             HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "min_score", 0.6);
             HOperatorSet.SetMetrologyObjectParam(hv_MetrologyHandle, "all", "max_num_iterations", 40);
             HOperatorSet.ApplyMetrologyModel(ho_Image, hv_MetrologyHandle);

@@ -66,12 +66,12 @@ namespace HalconDotNet
             foreach (var o in objs)
                 switch (name)
                 {
-                    case "": break;   // an empty name with an empty value sets nothing
                     case "measure_length1": o.Length1 = Num(genParamValue, op); break;
                     case "num_measures": o.NumMeasures = Math.Max(1, (int)Num(genParamValue, op)); break;
                     case "num_instances": if (Num(genParamValue, op) < 1) throw WrongValue(op, genParamValue); break;
                     case "measure_interpolation": break;
                     case "min_score": o.MinScore = Num(genParamValue, op); break;
+                    case "measure_threshold": o.Threshold = Num(genParamValue, op); break;
                     case "max_num_iterations": o.Iterations = (int)Num(genParamValue, op); break;
                     case "measure_select":
                         o.Select = Str(genParamValue, op);

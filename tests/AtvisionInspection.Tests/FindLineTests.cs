@@ -18,7 +18,7 @@ namespace AtvisionInspection.Tests
                 g.FillRectangle(new SolidBrush(Color.FromArgb(40, 40, 40)), 0, 0, 200, 200);
                 g.FillPolygon(new SolidBrush(Color.FromArgb(200, 200, 200)), new[] { new PointF(100, 0), new PointF(200, 0), new PointF(200, 200), new PointF(120, 200) });
             });
-            new SolorDetect_TALRADOR().FindLine(image, out HObject line, 20, 95, 180, 125, 20, "all", "all", 0.5, 10, 0,
+            new SolorDetect_TALRADOR().FindLine(image, out HObject line, 20, 95, 180, 125, 20, "all", "all", 20, 10, 0,
                 out HTuple rows, out HTuple cols, out HTuple row1, out HTuple col1, out HTuple row2, out HTuple col2);
 
             Assert.Equal(1, line.CountObj());
@@ -26,13 +26,18 @@ namespace AtvisionInspection.Tests
             Assert.True(FromEdge(row2, col2) < 1.5, $"end {row2},{col2}");
             Assert.InRange(row2.D - row1.D, 150, 170);
             Assert.Equal(2, rows.Length);   // the result contour's points
+
+            // The caller's threshold is the edges' least amplitude: above this edge's, none is found.
+            new SolorDetect_TALRADOR().FindLine(image, out line, 20, 95, 180, 125, 20, "all", "all", 100, 10, 0,
+                out rows, out cols, out row1, out col1, out row2, out col2);
+            Assert.Equal(0, line.CountObj());
         }
 
         [Fact]
         public void FindLine_on_a_flat_image_finds_no_edge()
         {
             var image = Images.Draw(200, 200, g => g.FillRectangle(Brushes.Gray, 0, 0, 200, 200));
-            new SolorDetect_TALRADOR().FindLine(image, out HObject line, 20, 95, 180, 125, 20, "all", "all", 0.5, 10, 0,
+            new SolorDetect_TALRADOR().FindLine(image, out HObject line, 20, 95, 180, 125, 20, "all", "all", 20, 10, 0,
                 out HTuple rows, out HTuple cols, out HTuple row1, out HTuple col1, out HTuple row2, out HTuple col2);
 
             Assert.Equal(0, line.CountObj());
