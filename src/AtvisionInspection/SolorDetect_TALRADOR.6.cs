@@ -224,8 +224,11 @@ namespace AtvisionInspection
                     hv_Threshold = 0.8;
                     if ((int)(new HTuple(hv_AreaRate.TupleGreater(hv_Threshold))) != 0)
                     {
-                        AT_AddExecResultBool("结果_非空片", "非空片", 1, "");
                         hv_IsGoon = 0;
+                    }
+                    else
+                    {
+                        AT_AddExecResultBool("结果_非空片", "非空片", 1, "");
                     }
 
                     // This runs only when the bright-area test fired, since that is the only place
@@ -245,7 +248,7 @@ namespace AtvisionInspection
                     // before the exception is handed to AT_ThrowHalconException.
                     HDevExpDefaultException1.ToHTuple(out hv_Exception);
                     AT_AddErrorInfor("DetectEmpty", hv_Exception);
-                    AT_AddExecResultBool("", "结果_非空片", 0, hv_Exception);
+                    AT_AddExecResultBool("结果_非空片", "非空片", 0, hv_Exception);
                     AT_ThrowHalconException("DetectEmpty", hv_Exception);
                 }
                 // Timing stops only after the inner try, whether it succeeded or its catch

@@ -243,6 +243,9 @@ namespace AtvisionInspection
                             AT_AddExecRegion(ho_ResultRegion, "LargeBroken大破片检测", "相机亮度", "无", "ICI",
                                 0, "反光带检测与遮挡检测中大破片情况");
                             AT_AddExecResultBool("LargeBroken大破片检测", "检测结果", 0, "反光带检测与遮挡检测中大破片情况");
+                        }
+                        else
+                        {
                             AT_AddExecResultBool("LargeBroken大破片检测", "检测结果", 1, "ok");
                             AT_AddExecResultBool("LargeBroken大破片检测", "检测结果", 1, "0");
                         }

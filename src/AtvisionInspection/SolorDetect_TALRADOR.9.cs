@@ -11,9 +11,8 @@ namespace AtvisionInspection
     {
         /// <summary>
         /// Checks whether the solar-cell region reaches into a 10-pixel band just inside the
-        /// inspection ROI. hv_IsErrors receives the number of objects in that intersection, which
-        /// is 1 for a single region even when it is empty. Use the area test below for the actual
-        /// decision.
+        /// inspection ROI. hv_IsErrors receives the number of cell components with more than 1000
+        /// pixels in that band; 0 lets the inspection go on.
         /// </summary>
         [SecurityCritical, HandleProcessCorruptedStateExceptions, MethodImpl(MethodImplOptions.NoInlining)]
         public void DetectPostion(out HTuple hv_IsErrors)
@@ -73,14 +72,14 @@ namespace AtvisionInspection
                     // remain.
                     HOperatorSet.Intersection(ho_SelectedRegions_Pos1MM, ho_Difference_1P, out ho_Difference_2P);
                     HOperatorSet.AreaCenter(ho_Difference_2P, out hv_Area, out hv_Row, out hv_Column);
-                    HOperatorSet.CountObj(ho_Difference_2P, out hv_IsErrors);
-                    // A position error is reported only when more than 1000 pixels (0x3e8) of cell
-                    // lie in the frame. Smaller overlaps are ignored. When several regions are
-                    // compared, TupleGreater treats the area tuple as a whole.
-                    if ((int)(new HTuple(hv_Area.TupleGreater(0x3e8))) != 0)
+                    // A position error is reported only when more than 1000 pixels (0x3e8) of a
+                    // component lie in the frame. Smaller overlaps are ignored. Each component's
+                    // overlap is compared on its own.
+                    hv_IsErrors = hv_Area.TupleGreaterElem(0x3e8).TupleSum();
+                    if ((int)(new HTuple(hv_IsErrors.TupleGreater(0))) != 0)
                     {
                         this.AT_AddExecRegion(ho_Difference_2P, "#开始DetectPostion=", "轮廓检测", "轮廓标注", 1420, 1, "视图1");
-                        this.AT_AddExecResultBool("#开始DetectPostion=", "轮廓检测", 1, "视图1");
+                        this.AT_AddExecResultBool("#开始DetectPostion=", "轮廓检测", 0, "视图1");
                     }
                 }
                 catch (HalconException exception1)
@@ -212,7 +211,7 @@ namespace AtvisionInspection
                     HOperatorSet.DilationCircle(ho_Region, out ho_TrainRegion, 2);
                     HOperatorSet.AreaCenter(ho_TrainRegion, out hv_Area, out hv_argRow, out hv_argColumn);
                     // The else branch, where no qualifying chip exists, passes with 1. A found
-                    // chip fails with 0, which is the opposite sense of DetectPostion.
+                    // chip fails with 0.
                     if ((int)(new HTuple(hv_Area.TupleGreater(0))) != 0)
                     {
                         HOperatorSet.RegionFeatures(ho_ip, "min_diameter", out hv_ip_Area);
@@ -230,7 +229,7 @@ namespace AtvisionInspection
                         this.AT_AddExecDataValue(
                             @"#开始DetectBroken=",
                             "max_diameter",
-                            @"min_diameter",
+                            @"max_diameter",
                             hv_ip_row.TupleMin() * this.ExpGetGlobalVar_alg_Base_Scale(),
                             "应排除尺寸:根据用户输入的宽度和深度条件反正，默认180um;"
                         );

@@ -125,6 +125,7 @@ namespace HalconDotNet
         public HTuple TupleMin2(HTuple t) => Elementwise(this, t, (x, y) => Num(x) <= Num(y) ? x : y);
         public HTuple TupleAnd(HTuple t) => Elementwise(this, t, (x, y) => (Num(x) != 0 && Num(y) != 0) ? 1L : 0L);
         public HTuple TupleGreaterEqualElem(HTuple t) => Elementwise(this, t, (x, y) => Compare(x, y) >= 0 ? 1L : 0L);
+        public HTuple TupleGreaterElem(HTuple t) => Elementwise(this, t, (x, y) => Compare(x, y) > 0 ? 1L : 0L);
 
         HTuple Map(Func<object, object> f) => new HTuple(V.Select(f));
         public HTuple TupleAbs() => Map(x => x is long l ? (object)Math.Abs(l) : Math.Abs(Num(x)));
@@ -133,6 +134,9 @@ namespace HalconDotNet
         public HTuple TupleInverse() { var r = new HTuple(this); r.V.Reverse(); return r; }
         public HTuple TupleLength() => new HTuple(V.Count);
         public HTuple TupleConcat(HTuple t) => new HTuple(this, t);
+
+        /// <summary>The sum of the elements; 0 for an empty tuple.</summary>
+        public HTuple TupleSum() => V.Aggregate(new HTuple(0), (acc, x) => acc.TupleAdd(new HTuple(new[] { x })));
 
         public HTuple TupleMin()
         {

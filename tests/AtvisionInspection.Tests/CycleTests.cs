@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -55,13 +56,16 @@ namespace AtvisionInspection.Tests
         [Fact]
         public void A_cell_passes_the_region_checks_and_stops_at_the_hidden_boundary_value()
         {
-            var plugin = Inspect(Images.CellImage());
+            var plugin = Inspect(Images.LargeCell());
 
             Assert.Contains("boundary", plugin.testError);
             var verdict = Assert.Single(plugin.DetectResultList);
             Assert.False(verdict.TestResult);
-            Assert.DoesNotContain(plugin.execResultBoolList, r => r.RegionId == "LargeBroken大破片检测");
+            Assert.Contains(plugin.execResultBoolList, r => r.RegionId == "LargeBroken大破片检测" && r.Result);
+            Assert.DoesNotContain(plugin.execResultBoolList, r => r.RegionId == "LargeBroken大破片检测" && !r.Result);
+            Assert.Contains(plugin.execResultBoolList, r => r.ReportId == "非空片" && r.Result);
             Assert.DoesNotContain(plugin.execResultBoolList, r => r.ReportId == "空片");
+            Assert.DoesNotContain(plugin.execResultBoolList, r => r.ReportId == "轮廓检测");
             // The large-break check ran three times (first, again after the position check, and
             // as DetectBrokenBig), and the empty and position checks ran.
             Assert.Equal(3, Regex.Matches(plugin.testInfo, @"\[大破片检测\]").Count);
@@ -75,10 +79,28 @@ namespace AtvisionInspection.Tests
             var plugin = Inspect(Images.BrokenCell());
 
             Assert.Contains(plugin.execResultBoolList, r => r.RegionId == "LargeBroken大破片检测" && !r.Result);
+            Assert.DoesNotContain(plugin.execResultBoolList, r => r.RegionId == "LargeBroken大破片检测" && r.Result);
             var verdict = Assert.Single(plugin.DetectResultList);
             Assert.False(verdict.TestResult);
             Assert.Equal(new[] { "检测结果" }, verdict.TestItemDataList);
             Assert.Equal("", plugin.testError);
+        }
+
+        [Fact]
+        public void A_cell_reaching_into_the_ROI_border_fails_the_position_check_and_stops_there()
+        {
+            // Two cells: the first reaches 400 pixels into the 10-pixel border band, the second 3000.
+            var plugin = Inspect(Images.Draw(1000, 700, g =>
+            {
+                var cell = new SolidBrush(Color.FromArgb(100, 100, 100));
+                g.FillRectangle(cell, 100, 100, 400, 300);
+                g.FillRectangle(cell, 0, 200, 100, 40);
+                g.FillRectangle(cell, 600, 100, 400, 300);
+            }));
+
+            Assert.Contains(plugin.execResultBoolList, r => r.ReportId == "轮廓检测" && !r.Result);
+            Assert.False(Assert.Single(plugin.DetectResultList).TestResult);
+            Assert.Equal("", plugin.testError);   // the chain stopped before the correction
         }
 
         [Fact]
@@ -87,6 +109,7 @@ namespace AtvisionInspection.Tests
             var plugin = Inspect(Images.NoCell());
 
             Assert.Contains(plugin.execResultBoolList, r => r.ReportId == "空片" && r.Result);
+            Assert.DoesNotContain(plugin.execResultBoolList, r => r.ReportId == "非空片");
             Assert.All(plugin.execResultBoolList, r => Assert.True(r.Result));
             Assert.True(Assert.Single(plugin.DetectResultList).TestResult);
         }

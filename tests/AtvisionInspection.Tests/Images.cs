@@ -28,6 +28,9 @@ namespace AtvisionInspection.Tests
         /// <summary>A grey cell, 240 by 160, on a white background.</summary>
         public static HObject CellImage() => Draw(400, 300, g => g.FillRectangle(Cell, 70, 70, 240, 160));
 
+        /// <summary>A large grey cell, 400 by 400, in the middle of the image.</summary>
+        public static HObject LargeCell() => Draw(600, 600, g => g.FillRectangle(Cell, 100, 100, 400, 400));
+
         /// <summary>A large cell with a 200 by 200 piece broken off a corner.</summary>
         public static HObject BrokenCell() => Draw(600, 600, g =>
         {
