@@ -471,15 +471,15 @@ namespace AtvisionInspection
                     }
                 }
 
-                // The final defect set is built from the collections above by Union2 calls. Each
-                // Union2 returns a new object that replaces the old one, after the old one is
-                // disposed.
+                // The final defect set is built from the collections above: the top/bottom hits
+                // and the left/right hits are concatenated, so either one alone still counts. The
+                // new object replaces the old one, after the old one is disposed.
                 ho_tmpLeftRight_Region1.Dispose();
                 HOperatorSet.GenEmptyObj(out ho_tmpLeftRight_Region1);
                 ho_ImageOpening4.Dispose();
                 HOperatorSet.Union2(ho_HDefectsTmp, ho_tmpLeftRight_Region1, out ho_ImageOpening4
                     );
-                HOperatorSet.Union2(ho_HDefects, ho_ImageOpening4, out ExpTmpOutVar_0
+                HOperatorSet.ConcatObj(ho_HDefects, ho_ImageOpening4, out ExpTmpOutVar_0
                     );
                 ho_ImageOpening4.Dispose();
                 ho_ImageOpening4 = ExpTmpOutVar_0;

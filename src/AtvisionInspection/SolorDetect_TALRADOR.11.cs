@@ -175,17 +175,15 @@ namespace AtvisionInspection
 
 
                     // The expected direction decides which mark count gives result 0 and which
-                    // gives 1. Marks above 3 when crosswise is expected give the opposite result
-                    // to marks below 3 when longwise is expected.
+                    // gives 1. As for the direction above, exactly 3 marks count as longwise.
                     if ((int)(ExpGetGlobalVar_alg_LineIvert_IsCrosswise()) != 0)
                     {
                         if ((int)(new HTuple(hv_Number.TupleGreater(3))) != 0)
                         {
                             AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)0,
                                     (HTuple)"成功");
-                            // The whole thresholded region is logged, not only the part inside the
-                            // rectangle.
-                            AT_AddExecRegion(ho_Region, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
+                            // The thresholded region is logged as far as it lies inside the rectangle.
+                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
                                     (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
 
 
@@ -193,11 +191,11 @@ namespace AtvisionInspection
                             AT_AddExecRegion(ho_SelectedRegions, (HTuple)"线痕检测", (HTuple)"横向", (HTuple)"区域",
                                     (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"横向检测区域");
                         }
-                        else if ((int)(new HTuple(hv_Number.TupleLess(3))) != 0)
+                        else if ((int)(new HTuple(hv_Number.TupleLessEqual(3))) != 0)
                         {
                             AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)1,
                                     (HTuple)"成功");
-                            AT_AddExecRegion(ho_Region, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
+                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
                                     (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
 
 
@@ -207,11 +205,11 @@ namespace AtvisionInspection
                     }
                     else
                     {
-                        if ((int)(new HTuple(hv_Number.TupleLess(3))) != 0)
+                        if ((int)(new HTuple(hv_Number.TupleLessEqual(3))) != 0)
                         {
                             AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)0,
                                     (HTuple)"成功");
-                            AT_AddExecRegion(ho_Region, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
+                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
                                     (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
 
 
@@ -222,7 +220,7 @@ namespace AtvisionInspection
                         {
                             AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)1,
                                     (HTuple)"成功");
-                            AT_AddExecRegion(ho_Region, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
+                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
                                     (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
 
 
@@ -319,7 +317,7 @@ namespace AtvisionInspection
 
             try
             {
-                // Starts at 1, and nothing in this method changes it afterwards.
+                // Starts at 1 and becomes 0 when a double wafer is detected.
                 hv_isDetectOK = 1;
                 #region 双片检测
                 // Uses the smallest enclosing rotated rectangle of the wafer region, so the
@@ -349,6 +347,7 @@ namespace AtvisionInspection
                     AT_AddExecRegion(ho_RegionErosion, (HTuple)"双片检测", (HTuple)"ho_RegionErosion",
                             (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"双片检测ho_RegionErosion");
 
+                    hv_isDetectOK = 0;
                     // Result 0 is recorded for the double-wafer step, and both camera-capture
                     // entries are recorded with value 1.
                     AT_AddExecResultBool((HTuple)"双片检测", (HTuple)"双片检测", (HTuple)0, (HTuple)"双片检测正常");

@@ -225,12 +225,12 @@ namespace AtvisionInspection
                     ConnectedRegions32.Dispose();
                     HOperatorSet.Connection(RegionIntersectionIn, out ConnectedRegions32);
                     ConnectedRegions33.Dispose();
-                    // Both horizontal border strips are ordered by the column of their first
-                    // point, so index 1 is the one starting further left. The loop below expects
+                    // Both horizontal border strips are ordered by the row of their first point,
+                    // so index 1 is the top strip and index 2 the bottom one. The loop below expects
                     // at least two components; if there are fewer, SelectObj raises and the
                     // exception path reports a fail.
                     HOperatorSet.SortRegion(ConnectedRegions32, out ConnectedRegions33, "first_point", "true",
-                        "column");
+                        "row");
                     SortedRegions.Dispose();
                     HOperatorSet.GenEmptyObj(out SortedRegions);
                     {
@@ -318,10 +318,10 @@ namespace AtvisionInspection
                     ConnectedRegions4.Dispose();
                     HOperatorSet.Connection(Intersection, out ConnectedRegions4);
                     ConnectedRegions35.Dispose();
-                    // The vertical strips are ordered by first-point row, and the loop again
-                    // expects at least two of them.
+                    // The vertical strips are ordered by first-point column, so index 1 is the left
+                    // strip, and the loop again expects at least two of them.
                     HOperatorSet.SortRegion(ConnectedRegions4, out ConnectedRegions35, "first_point", "true",
-                        "row");
+                        "column");
                     ImageReduced0.Dispose();
                     HOperatorSet.ReduceDomain(ImagePaint, Intersection, out ImageReduced0);
                     HOperatorSet.GrayFeatures(ConnectedRegions35, ExpGetGlobalVar_glo_ImageCorrect(), "mean",out FeaturesRight);

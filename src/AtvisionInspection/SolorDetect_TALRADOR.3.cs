@@ -335,12 +335,12 @@ namespace AtvisionInspection
             sw.Restart();
             HObject Ho_img = null;
             HOperatorSet.GenEmptyObj(out Ho_img);
+            HTuple iconHWin = null;
 
             try
             {
 
                 HTuple christOfImageWeight, christOfImageHeight;
-                HTuple iconHWin;
                 HOperatorSet.GetImageSize(Ho_ImageOri, out christOfImageWeight, out christOfImageHeight);
                 // The buffer window is half the image size in each direction, so the returned
                 // picture is scaled down. For example, a 4000x3000 image gives a 2000x1500 result.
@@ -380,10 +380,11 @@ namespace AtvisionInspection
                         if (errorInfo.Length > 0 && errorInfo[errorInfo.Length - 1] == '_')
                             errorInfo = errorInfo.Substring(0, errorInfo.Length - 1);
                     }
-                    else
-                        errorInfo = "OK";
                     i++;
                 }
+                // The caption reads OK only when every item passed.
+                if (result)
+                    errorInfo = "OK";
                 {
                     // Regions whose colour is "default" are not drawn, and neither are null
                     // entries.
@@ -394,12 +395,11 @@ namespace AtvisionInspection
                     }
                 }
                 i = 0;
-                // Draws one caption per result at the same position with the same text. Each
-                // caption is green or red by that item's own outcome, and the last one drawn ends
-                // on top.
+                // Draws one caption per result at the same position with the same text, green when
+                // every item passed and red otherwise.
                 foreach (var checkResult in CPresult)
                 {
-                    HalconUtil.disp_message(iconHWin, errorInfo, "window", 0, 50, checkResult ? "green" : "red", "false");
+                    HalconUtil.disp_message(iconHWin, errorInfo, "window", 0, 50, result ? "green" : "red", "false");
                     i++;
                 }
                 // The snapshot must be taken before the window is closed, because the buffer
@@ -412,6 +412,8 @@ namespace AtvisionInspection
             }
             catch (Exception ex)
             {
+                if (iconHWin != null)
+                    HOperatorSet.CloseWindow(iconHWin);
                 testError += "图像处理过程出错,请联系技术人员" + ex.ToString();
                 LogUtil.LogError("输出更新图像出错:" + testError);
             }

@@ -203,9 +203,9 @@ namespace AtvisionInspection
                     {
                         //2.ai 检测
                         AtvisionAiClassList.ElementAt(index: 0).Predicthions(atvisonAiBase.Images[0], 0, algVar);
-                        AtvisionAiClassList.ElementAt(index: 0).Predicthions(atvisonAiBase.Images[1], 1, algVar);
-                        AtvisionAiClassList.ElementAt(index: 0).Predicthions(atvisonAiBase.Images[2], 2, algVar);
-                        AtvisionAiClassList.ElementAt(index: 0).Predicthions(atvisonAiBase.Images[3], 3, algVar);
+                        AtvisionAiClassList.ElementAt(index: 1).Predicthions(atvisonAiBase.Images[1], 1, algVar);
+                        AtvisionAiClassList.ElementAt(index: 2).Predicthions(atvisonAiBase.Images[2], 2, algVar);
+                        AtvisionAiClassList.ElementAt(index: 3).Predicthions(atvisonAiBase.Images[3], 3, algVar);
                         Sw.Stop();
                         var timeAi3 = "[AI检测推理]: " + Sw.ElapsedMilliseconds.ToString();
                         Sw.Restart();
@@ -326,7 +326,8 @@ namespace AtvisionInspection
 
             }
 
-            if (!algorithmVars.Enable_Ai)
+            // Without the AI branch (switched off or not initialised) the image is released here.
+            if (!algorithmVars.Enable_Ai || !isAiInitialized)
                 IDisposableUtils.Dispose(aiBitmap.Ho_Image);
             return imgProData;
            
@@ -396,6 +397,13 @@ namespace AtvisionInspection
                     HOperatorSet.GenEmptyObj(out connectedRegion);
                     HOperatorSet.SelectObj(connectedNgRegion, out connectedRegion, i);
                     HOperatorSet.SmallestRectangle2(connectedRegion, out HTuple row, out HTuple column, out HTuple phi, out HTuple length1, out HTuple length2);
+                    // The previous pass's temporaries are released before they are made again.
+                    ClassBase.IDisposableUtils.Dispose(temp12);
+                    ClassBase.IDisposableUtils.Dispose(temp1);
+                    ClassBase.IDisposableUtils.Dispose(temp_img1);
+                    ClassBase.IDisposableUtils.Dispose(temp7);
+                    ClassBase.IDisposableUtils.Dispose(temp_img2);
+                    ClassBase.IDisposableUtils.Dispose(colorRegion);
                     HOperatorSet.ReduceDomain(oriImg, connectedRegion, out temp12);
                     HOperatorSet.GenImageConst(out temp_img1, "byte", w, h);
 
@@ -457,6 +465,7 @@ namespace AtvisionInspection
                 ClassBase.IDisposableUtils.Dispose(temp1);
                 ClassBase.IDisposableUtils.Dispose(temp_img1);
                 ClassBase.IDisposableUtils.Dispose(temp_img2);
+                ClassBase.IDisposableUtils.Dispose(temp7);
                 ClassBase.IDisposableUtils.Dispose(colorRegion);
 
             }
