@@ -167,10 +167,9 @@ namespace AtvisionInspection
 
             iniRes(algVar);
             var predictions = Scorer.Predict(mapImage);
-            Graphics draw = Graphics.FromImage(mapImage);
+            using Graphics draw = Graphics.FromImage(mapImage);
             foreach (var prediction in predictions)
             {
-                ImgIsok = false;
                 var score = Math.Round(prediction.Score, 2);
                 var at = atvisionAitypesList.Find(a => a.LableName == prediction.Label.Name);
                 if (at?.DetectName == "碎片" && algVar.Enable_AIFragment == false)
@@ -183,8 +182,10 @@ namespace AtvisionInspection
                     continue;
                 if (at != null && score >= at.SetScore)
                 {
+                    ImgIsok = false;
                     Rectangle re = new Rectangle((int)prediction.Rectangle.X - 5 <= 0 ? 0 : (int)prediction.Rectangle.X - 5, (int)prediction.Rectangle.Y - 10, (int)prediction.Rectangle.Width + 20, (int)prediction.Rectangle.Height + 20);
-                    draw.DrawRectangles(new Pen(prediction.Label.Color, 2), new Rectangle[] { re });
+                    using (Pen pen = new Pen(prediction.Label.Color, 2))
+                        draw.DrawRectangles(pen, new Rectangle[] { re });
                     float xx = prediction.Rectangle.X;
                     float yy = prediction.Rectangle.Y;
                     if (prediction.Rectangle.X < 30)
@@ -204,7 +205,9 @@ namespace AtvisionInspection
                         yy = prediction.Rectangle.Y - prediction.Rectangle.Width;
                     }
                     float w = xx - 10, h = yy - 30;
-                    draw.DrawString($"{at.DetectName}-{score}", new Font("微软雅黑", 25,  GraphicsUnit.Pixel), new SolidBrush(prediction.Label.Color), new PointF(w, h));//画小字体
+                    using (Font font = new Font("微软雅黑", 25, GraphicsUnit.Pixel))
+                    using (SolidBrush brush = new SolidBrush(prediction.Label.Color))
+                        draw.DrawString($"{at.DetectName}-{score}", font, brush, new PointF(w, h));//画小字体
                     at.ResScore.Add(score);//算法生效的标签ng
 
                     for (int i = 0; i < atvisionAitypesList.Count; i++)

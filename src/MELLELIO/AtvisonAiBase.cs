@@ -307,6 +307,7 @@ namespace AtvisionInspection
                         );
                     // ImgCrop is the single-channel square, copied so it survives the disposal
                     // below. The caller owns it and must dispose it.
+                    ImgCrop.Dispose();
                     ImgCrop = ho_ImageCrop.CopyObj(1, -1);
                     ho_ImagesRects.Dispose();
                     // A block value of 0 yields no tiles, which also avoids dividing by zero.
@@ -506,16 +507,7 @@ namespace AtvisionInspection
                     // hv_IsOk starts at 1 and is set to 0 only on a wrong tile count or a HALCON
                     // error.
                     hv_IsOk = 1;
-                    ho_Domain.Dispose();
-                    HOperatorSet.GetDomain(ho_Image, out ho_Domain);
-
                     HOperatorSet.GetImageSize(ho_Image, out hv_width, out hv_height);
-                    // The domain is split into a left half and a right half, each width/2 wide and
-                    // full height. This happens before any zoom, so the halves use the original
-                    // image's coordinates.
-                    hv_area = hv_width / 2;
-                    ho_Rectangle.Dispose();
-                    HOperatorSet.PartitionRectangle(ho_Domain, out ho_Rectangle, hv_area, hv_height);
                     HOperatorSet.TupleMin2(hv_width, hv_height, out hv_row);
                     // As in the other overload, an image whose smaller side is below the target is
                     // enlarged to hv_newimgSize + 10 square.
@@ -526,7 +518,16 @@ namespace AtvisionInspection
                          GetString(272));
                         ho_Image.Dispose();
                         ho_Image = ho_ImgZoom;
+                        HOperatorSet.GetImageSize(ho_Image, out hv_width, out hv_height);
                     }
+                    ho_Domain.Dispose();
+                    HOperatorSet.GetDomain(ho_Image, out ho_Domain);
+                    // The domain is split into a left half and a right half, each width/2 wide and
+                    // full height. This happens after any zoom, so the halves use the coordinates
+                    // of the image the regions come from.
+                    hv_area = hv_width / 2;
+                    ho_Rectangle.Dispose();
+                    HOperatorSet.PartitionRectangle(ho_Domain, out ho_Rectangle, hv_area, hv_height);
                     ho_Region.Dispose();
                     HOperatorSet.Threshold(ho_Image, out ho_Region, 10, 220);
                     ho_ConnectedRegions1.Dispose();
@@ -919,8 +920,11 @@ namespace AtvisionInspection
             System.Drawing.Rectangle r = new System.Drawing.Rectangle(0, 0, BITMAPBACK.Width, BITMAPBACK.Height);
             //把原始图像绘制到这个矩形中，则会创建一张格式为Format24bppRgb的图像
             g.DrawImage(BITMAPBACK, r);
-            // Only the wrapper is released. The 24-bit copy returned to the caller is unaffected.
+            g.Dispose();
+            // The wrapper, then the HALCON buffer it wraps, are released. The 24-bit copy returned
+            // to the caller is unaffected.
             BITMAPBACK.Dispose();
+            imggroup.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -928,12 +932,13 @@ namespace AtvisionInspection
         {
             try
             {
-                // Each bitmap is disposed, and null entries are skipped. The list keeps its
-                // entries afterwards, so they must not be drawn after this call.
+                // Each bitmap is disposed, and null entries are skipped. The list is emptied
+                // afterwards, so later tiles start at index 0.
                 for (long i = 0; i < Images.Count; i++)
                 {
                     Images[(int)i]?.Dispose();
                 }
+                Images.Clear();
             }
             catch (Exception)
             {

@@ -144,8 +144,12 @@ namespace AtvisionInspection
             g.DrawImage(arrMap[2], 0, 384, 704, 384);
             g.DrawImage(arrMap[3], 704, 384, 704, 384);
             // Green marks a pass and red a fail. L is drawn at (336, 337) and R at (1009, 337).
-            g.DrawString("L", new Font("Tahoma", 50, GraphicsUnit.Pixel), new SolidBrush(Left ? Color.LightGreen : Color.Red), new PointF(336, height / 2 - 47));
-            g.DrawString("R", new Font("Tahoma", 50, GraphicsUnit.Pixel), new SolidBrush(Right ? Color.LightGreen : Color.Red), new PointF(width/2 + 305, height / 2 - 47));
+            using (Font font = new Font("Tahoma", 50, GraphicsUnit.Pixel))
+            using (SolidBrush left = new SolidBrush(Left ? Color.LightGreen : Color.Red), right = new SolidBrush(Right ? Color.LightGreen : Color.Red))
+            {
+                g.DrawString("L", font, left, new PointF(336, height / 2 - 47));
+                g.DrawString("R", font, right, new PointF(width/2 + 305, height / 2 - 47));
+            }
             g.Dispose();
             return bmp;
         }
@@ -165,7 +169,9 @@ namespace AtvisionInspection
             g.DrawImage(arrMap[3], arrMap[0].Width, arrMap[0].Height, arrMap[0].Width, arrMap[0].Height);
             // With 704x384 tiles, the canvas is 1408x768 and the D sits at (629, 309), near the
             // centre.
-            g.DrawString("D", new Font("Tahoma", 150, GraphicsUnit.Pixel), new SolidBrush(Res ? Color.LightGreen : Color.Red), new PointF(arrMap[0].Width-75, arrMap[0].Height -75));
+            using (Font font = new Font("Tahoma", 150, GraphicsUnit.Pixel))
+            using (SolidBrush brush = new SolidBrush(Res ? Color.LightGreen : Color.Red))
+                g.DrawString("D", font, brush, new PointF(arrMap[0].Width-75, arrMap[0].Height -75));
             g.Dispose();
             return bmp;
         }

@@ -45,6 +45,7 @@ namespace AtvisionInspection.Tests
 
             ai.Predicthions(Tile(Color.Black), 0, new AlgVar_TALRADOR { Enable_AISmudgy = false });
             Assert.All(ai.atvisionAitypesList, t => Assert.Empty(t.NgRegionInfos));
+            Assert.True(ai.ImgIsok);   // the model's smudge is not an accepted defect
         }
     }
 }
