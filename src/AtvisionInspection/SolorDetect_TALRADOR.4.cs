@@ -397,21 +397,21 @@ namespace AtvisionInspection
                     HOperatorSet.GenEmptyObj(out connectedRegion);
                     HOperatorSet.SelectObj(connectedNgRegion, out connectedRegion, i);
                     HOperatorSet.SmallestRectangle2(connectedRegion, out HTuple row, out HTuple column, out HTuple phi, out HTuple length1, out HTuple length2);
-                    // The previous pass's temporaries are released before they are made again.
-                    ClassBase.IDisposableUtils.Dispose(temp12);
-                    ClassBase.IDisposableUtils.Dispose(temp1);
-                    ClassBase.IDisposableUtils.Dispose(temp_img1);
-                    ClassBase.IDisposableUtils.Dispose(temp7);
-                    ClassBase.IDisposableUtils.Dispose(temp_img2);
-                    ClassBase.IDisposableUtils.Dispose(colorRegion);
+                    // Each temporary of the previous pass is released before it is made again.
+                    temp12?.Dispose();
                     HOperatorSet.ReduceDomain(oriImg, connectedRegion, out temp12);
+                    temp_img1?.Dispose();
                     HOperatorSet.GenImageConst(out temp_img1, "byte", w, h);
 
                     HOperatorSet.HomMat2dIdentity(out HTuple hv_HomMat2DIdentity);
                     HOperatorSet.HomMat2dScale(hv_HomMat2DIdentity, scale, scale, row, column, out HTuple hv_HomMat2DScale);
+                    temp1?.Dispose();
                     HOperatorSet.AffineTransImage(temp12, out temp1, hv_HomMat2DScale, "constant", "false");
+                    temp7?.Dispose();
                     HOperatorSet.AffineTransRegion(connectedRegion, out temp7, hv_HomMat2DScale, "nearest_neighbor");
+                    temp_img2?.Dispose();
                     HOperatorSet.ReduceDomain(temp1, temp7, out temp_img2);
+                    colorRegion?.Dispose();
                     HOperatorSet.Emphasize(temp_img2, out colorRegion, length1, length2, 1);
 
                     // This writes into oriImg itself, so the caller's image carries the enlarged
