@@ -18,7 +18,7 @@ namespace AtvisionInspection
         /// type check, so callers must pass values that suit the operator that later uses them.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_EdgeChip_Height() { return (HTuple)alg_EdgeChip_Height; }
+        private HTuple ExpGetGlobalVar_alg_EdgeChip_Height() { return alg_EdgeChip_Height; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_EdgeChip_Height(HTuple val) { alg_EdgeChip_Height = val; }
 
@@ -27,15 +27,15 @@ namespace AtvisionInspection
         /// even when the field holds a single value.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_HideCrack_Enable() { return (HTuple)alg_HideCrack_Enable; }
+        private HTuple ExpGetGlobalVar_alg_HideCrack_Enable() { return alg_HideCrack_Enable; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_HideCrack_Enable(HTuple val) { alg_HideCrack_Enable = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_HideCrack_Ero() { return (HTuple)alg_HideCrack_Ero; }
+        private HTuple ExpGetGlobalVar_alg_HideCrack_Ero() { return alg_HideCrack_Ero; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_HideCrack_Ero(HTuple val) { alg_HideCrack_Ero = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_HideCrack_Thr() { return (HTuple)alg_HideCrack_Thr; }
+        private HTuple ExpGetGlobalVar_alg_HideCrack_Thr() { return alg_HideCrack_Thr; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_HideCrack_Thr(HTuple val) { alg_HideCrack_Thr = val; }
 
@@ -44,24 +44,24 @@ namespace AtvisionInspection
         /// other changes which candidates pass, so they are best set together.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_HideCrack_Area() { return (HTuple)alg_HideCrack_Area; }
+        private HTuple ExpGetGlobalVar_alg_HideCrack_Area() { return alg_HideCrack_Area; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_HideCrack_Area(HTuple val) { alg_HideCrack_Area = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_HideCrack_Length() { return (HTuple)alg_HideCrack_Length; }
+        private HTuple ExpGetGlobalVar_alg_HideCrack_Length() { return alg_HideCrack_Length; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_HideCrack_Length(HTuple val) { alg_HideCrack_Length = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_HideCrack_Direction() { return (HTuple)alg_HideCrack_Direction; }
+        private HTuple ExpGetGlobalVar_alg_HideCrack_Direction() { return alg_HideCrack_Direction; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_HideCrack_Direction(HTuple val) { alg_HideCrack_Direction = val; }
 
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Edge_Enable() { return (HTuple)alg_Edge_Enable; }
+        private HTuple ExpGetGlobalVar_alg_Edge_Enable() { return alg_Edge_Enable; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Edge_Enable(HTuple val) { alg_Edge_Enable = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Edge_Ero() { return (HTuple)alg_Edge_Ero; }
+        private HTuple ExpGetGlobalVar_alg_Edge_Ero() { return alg_Edge_Ero; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Edge_Ero(HTuple val) { alg_Edge_Ero = val; }
         /// <summary>
@@ -70,12 +70,12 @@ namespace AtvisionInspection
         /// own.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Edge_BDDil() { return (HTuple)alg_Edge_BDDil; }
+        private HTuple ExpGetGlobalVar_alg_Edge_BDDil() { return alg_Edge_BDDil; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Edge_BDDil(HTuple val) { alg_Edge_BDDil = val; }
 
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Edge_LRDil() { return (HTuple)alg_Edge_LRDil; }
+        private HTuple ExpGetGlobalVar_alg_Edge_LRDil() { return alg_Edge_LRDil; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Edge_LRDil(HTuple val) { alg_Edge_LRDil = val; }
         /// <summary>
@@ -83,25 +83,25 @@ namespace AtvisionInspection
         /// spelling exactly for callers to find them.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Edge_BDCarckSize() { return (HTuple)alg_Edge_BDCarckSize; }
+        private HTuple ExpGetGlobalVar_alg_Edge_BDCarckSize() { return alg_Edge_BDCarckSize; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Edge_BDCarckSize(HTuple val) { alg_Edge_BDCarckSize = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Edge_LRCarckSize() { return (HTuple)alg_Edge_LRCarckSize; }
+        private HTuple ExpGetGlobalVar_alg_Edge_LRCarckSize() { return alg_Edge_LRCarckSize; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Edge_LRCarckSize(HTuple val) { alg_Edge_LRCarckSize = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Edge_UpDownThthreshold() { return (HTuple)alg_Edge_UpDownThthreshold; }
+        private HTuple ExpGetGlobalVar_alg_Edge_UpDownThthreshold() { return alg_Edge_UpDownThthreshold; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Edge_UpDownThthreshold(HTuple val) { alg_Edge_UpDownThthreshold = val; }
 
 
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_InnerHide_Enable() { return (HTuple)alg_InnerHide_Enable; }
+        private HTuple ExpGetGlobalVar_alg_InnerHide_Enable() { return alg_InnerHide_Enable; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_InnerHide_Enable(HTuple val) { alg_InnerHide_Enable = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_InnerHide_Dil() { return (HTuple)alg_InnerHide_Dil; }
+        private HTuple ExpGetGlobalVar_alg_InnerHide_Dil() { return alg_InnerHide_Dil; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_InnerHide_Dil(HTuple val) { alg_InnerHide_Dil = val; }
         /// <summary>
@@ -109,12 +109,12 @@ namespace AtvisionInspection
         /// from going below or above the other.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_InnerHide_Ero() { return (HTuple)alg_InnerHide_Ero; }
+        private HTuple ExpGetGlobalVar_alg_InnerHide_Ero() { return alg_InnerHide_Ero; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_InnerHide_Ero(HTuple val) { alg_InnerHide_Ero = val; }
 
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_InnerHide_SizeMin() { return (HTuple)alg_InnerHide_SizeMin; }
+        private HTuple ExpGetGlobalVar_alg_InnerHide_SizeMin() { return alg_InnerHide_SizeMin; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_InnerHide_SizeMin(HTuple val) { alg_InnerHide_SizeMin = val; }
         /// <summary>
@@ -122,20 +122,20 @@ namespace AtvisionInspection
         /// ending up above the maximum.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_InnerHide_ThrMin() { return (HTuple)alg_InnerHide_ThrMin; }
+        private HTuple ExpGetGlobalVar_alg_InnerHide_ThrMin() { return alg_InnerHide_ThrMin; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_InnerHide_ThrMin(HTuple val) { alg_InnerHide_ThrMin = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_InnerHide_ThrMax() { return (HTuple)alg_InnerHide_ThrMax; }
+        private HTuple ExpGetGlobalVar_alg_InnerHide_ThrMax() { return alg_InnerHide_ThrMax; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_InnerHide_ThrMax(HTuple val) { alg_InnerHide_ThrMax = val; }
 
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Chamfer_Enable() { return (HTuple)alg_Chamfer_Enable; }
+        private HTuple ExpGetGlobalVar_alg_Chamfer_Enable() { return alg_Chamfer_Enable; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Chamfer_Enable(HTuple val) { alg_Chamfer_Enable = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Chamfer_Ththreshold() { return (HTuple)alg_Chamfer_Ththreshold; }
+        private HTuple ExpGetGlobalVar_alg_Chamfer_Ththreshold() { return alg_Chamfer_Ththreshold; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Chamfer_Ththreshold(HTuple val) { alg_Chamfer_Ththreshold = val; }
         /// <summary>
@@ -143,44 +143,44 @@ namespace AtvisionInspection
         /// the plain ones below. Changing one set leaves the other set untouched.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Chamfer_OldThr() { return (HTuple)alg_Chamfer_OldThr; }
+        private HTuple ExpGetGlobalVar_alg_Chamfer_OldThr() { return alg_Chamfer_OldThr; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Chamfer_OldThr(HTuple val) { alg_Chamfer_OldThr = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Chamfer_OldSize() { return (HTuple)alg_Chamfer_OldSize; }
+        private HTuple ExpGetGlobalVar_alg_Chamfer_OldSize() { return alg_Chamfer_OldSize; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Chamfer_OldSize(HTuple val) { alg_Chamfer_OldSize = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Chamfer_OldEro() { return (HTuple)alg_Chamfer_OldEro; }
+        private HTuple ExpGetGlobalVar_alg_Chamfer_OldEro() { return alg_Chamfer_OldEro; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Chamfer_OldEro(HTuple val) { alg_Chamfer_OldEro = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Chamfer_Size() { return (HTuple)alg_Chamfer_Size; }
+        private HTuple ExpGetGlobalVar_alg_Chamfer_Size() { return alg_Chamfer_Size; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Chamfer_Size(HTuple val) { alg_Chamfer_Size = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_Chamfer_Ero() { return (HTuple)alg_Chamfer_Ero; }
+        private HTuple ExpGetGlobalVar_alg_Chamfer_Ero() { return alg_Chamfer_Ero; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_Chamfer_Ero(HTuple val) { alg_Chamfer_Ero = val; }
 
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_LineIvert_Enable() { return (HTuple)alg_LineIvert_Enable; }
+        private HTuple ExpGetGlobalVar_alg_LineIvert_Enable() { return alg_LineIvert_Enable; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_LineIvert_Enable(HTuple val) { alg_LineIvert_Enable = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_LIneIvert_Count() { return (HTuple)alg_LIneIvert_Count; }
+        private HTuple ExpGetGlobalVar_alg_LIneIvert_Count() { return alg_LIneIvert_Count; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_LIneIvert_Count(HTuple val) { alg_LIneIvert_Count = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_LineIvert_Direction() { return (HTuple)alg_LineIvert_Direction; }
+        private HTuple ExpGetGlobalVar_alg_LineIvert_Direction() { return alg_LineIvert_Direction; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_LineIvert_Direction(HTuple val) { alg_LineIvert_Direction = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_LineIvert_IsCrosswise() { return (HTuple)alg_LineIvert_IsCrosswise; }
+        private HTuple ExpGetGlobalVar_alg_LineIvert_IsCrosswise() { return alg_LineIvert_IsCrosswise; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_LineIvert_IsCrosswise(HTuple val) { alg_LineIvert_IsCrosswise = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_LineIvert_Thr() { return (HTuple)alg_LineIvert_Thr; }
+        private HTuple ExpGetGlobalVar_alg_LineIvert_Thr() { return alg_LineIvert_Thr; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_LineIvert_Thr(HTuple val) { alg_LineIvert_Thr = val; }
 
@@ -190,20 +190,20 @@ namespace AtvisionInspection
         /// its own, so a caller that changes one point has to set both of its values.
         /// </summary>
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_ROI_LeftX() { return (HTuple)alg_ROI_LeftX; }
+        private HTuple ExpGetGlobalVar_alg_ROI_LeftX() { return alg_ROI_LeftX; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_ROI_LeftX(HTuple val) { alg_ROI_LeftX = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_ROI_LeftY() { return (HTuple)alg_ROI_LeftY; }
+        private HTuple ExpGetGlobalVar_alg_ROI_LeftY() { return alg_ROI_LeftY; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_ROI_LeftY(HTuple val) { alg_ROI_LeftY = val; }
 
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_ROI_RightX() { return (HTuple)alg_ROI_RightX; }
+        private HTuple ExpGetGlobalVar_alg_ROI_RightX() { return alg_ROI_RightX; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_ROI_RightX(HTuple val) { alg_ROI_RightX = val; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
-        private HTuple ExpGetGlobalVar_alg_ROI_RightY() { return (HTuple)alg_ROI_RightY; }
+        private HTuple ExpGetGlobalVar_alg_ROI_RightY() { return alg_ROI_RightY; }
         [Obfuscation(ApplyToMembers = true, Exclude = true, Feature = "renaming")]
         private void ExpSetGlobalVar_alg_ROI_RightY(HTuple val) { alg_ROI_RightY = val; }
 

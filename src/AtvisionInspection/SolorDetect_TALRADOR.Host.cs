@@ -11,174 +11,101 @@ namespace AtvisionInspection
     {
         /// <summary>
         /// Pushes every operator threshold from algorithmVars into the vision engine's global
-        /// variables, so detection runs with the current settings. Booleans are sent as 1 or 0, and
-        /// every value is wrapped as an HTuple first.
+        /// variables, so detection runs with the current settings. Booleans are sent as 1 or 0.
         /// </summary>
         public void AlgVar()
         {
-          HTuple SCALE = null, LOCATIONTHR = null, BDTHICK = null;
-            HTuple BDWIDTH = null, BDXQX = null, BDXQY = null, BDGRAY = null, BDSX = null, BDSSIZE = null;
-            HTuple EDDEL = null, EDGRAY = null, EDLRCHA = null, EDSIZE = null, EDRECTX = null;
-            HTuple EDRECTY = null, GJX = null;
-            HTuple HIBDIR = null, HIENABLE = null, HIERO = null, HITHR = null;
-            HTuple HISIZE = null, HIGRAY = null;
-            HTuple EOENABLE = null, EODIL = null, EORECT = null;
-            HTuple ODENABLE = null, ODDIL = null, ODCARCKSIZE = null;
-            HTuple IHENABLE = null, IHDIL = null, IHERO = null, IHTHRMIN = null;
-            HTuple IHTHRMAX = null, IHSIZEMIN = null;
-            HTuple CEENABLE = null, CEOLDTHRESHOLD = null, CEOLDSIZE = null, CEOLDERO = null;
-            HTuple CTHRESHOLD = null, CTHRESHOLDERO = null, CTHTHRESHOLD = null;
-            HTuple LIISCROSSWISE = null, LIENABLE = null, LITHR = null, LIWIDTH = null, LIDIRECTION = null;
-            HTuple WXDW = null, WYDW = null, HXDW = null, HYDW = null;
-
-            HTuple EnableBrokenNew = null, ConerAare = null, ConerWith = null;
-            HTuple LrWith = null, LrAare = null, UdHeght = null, UdrAare = null, ThredNew = null, EnableBrokenNewBig = null;
-
-            SCALE = (HTuple)algorithmVars.Base_Scale;
-            ExpSetGlobalVar_alg_Base_Scale(SCALE);//基础尺寸比例
-            LOCATIONTHR = (HTuple)algorithmVars.Location_Thr;
-            ExpSetGlobalVar_alg_Location_Thr(LOCATIONTHR);//定位区域阈值
+            ExpSetGlobalVar_alg_Base_Scale(algorithmVars.Base_Scale);//基础尺寸比例
+            ExpSetGlobalVar_alg_Location_Thr(algorithmVars.Location_Thr);//定位区域阈值
 
             // Pattern for every enable switch in this method: true becomes 1 and false becomes 0.
-            BDXQX = (HTuple)(algorithmVars.Broken_Enable ? 1 : 0);
-            ExpSetGlobalVar_alg_Broken_Enable(BDXQX);//开启崩角
+            ExpSetGlobalVar_alg_Broken_Enable(algorithmVars.Broken_Enable ? 1 : 0);//开启崩角
 
-            BDXQY = (HTuple)algorithmVars.Broken_Depth;
-            ExpSetGlobalVar_alg_Broken_Depth(BDXQY);  //最大崩角深度
-            BDWIDTH =(HTuple) algorithmVars.Broken_Width;
-            ExpSetGlobalVar_alg_Broken_Width(BDWIDTH); //最大崩角长度 
+            ExpSetGlobalVar_alg_Broken_Depth(algorithmVars.Broken_Depth);  //最大崩角深度
+            ExpSetGlobalVar_alg_Broken_Width(algorithmVars.Broken_Width); //最大崩角长度
 
             //角落崩角
-            BDTHICK = (HTuple)algorithmVars.Broken_CornerLenH;
-            ExpSetGlobalVar_alg_Broken_CornerLenH(BDTHICK);//角落有效尺寸X
-            BDGRAY = (HTuple)algorithmVars.Broken_CornerLenV;
-            ExpSetGlobalVar_alg_Broken_CornerLenV(BDGRAY); //角落有效尺寸Y
+            ExpSetGlobalVar_alg_Broken_CornerLenH(algorithmVars.Broken_CornerLenH);//角落有效尺寸X
+            ExpSetGlobalVar_alg_Broken_CornerLenV(algorithmVars.Broken_CornerLenV); //角落有效尺寸Y
 
-            BDSX = (HTuple)algorithmVars.Broken_GrayValue;
-            ExpSetGlobalVar_alg_Broken_GrayValue(BDSX); //灰度差异
-            BDSSIZE = (HTuple)algorithmVars.Broken_OffsetPix;
-            ExpSetGlobalVar_alg_Broken_OffsetPix(BDSSIZE);//边缘保护范围
-            BDSSIZE = (HTuple)algorithmVars.Broken_Ero;
-            ExpSetGlobalVar_alg_Broken_Ero(BDSSIZE);//崩角腐蚀
+            ExpSetGlobalVar_alg_Broken_GrayValue(algorithmVars.Broken_GrayValue); //灰度差异
+            ExpSetGlobalVar_alg_Broken_OffsetPix(algorithmVars.Broken_OffsetPix);//边缘保护范围
+            ExpSetGlobalVar_alg_Broken_Ero(algorithmVars.Broken_Ero);//崩角腐蚀
 
             //外观排除
-            EDDEL = (HTuple)(algorithmVars.EdgeChip_Enable ? 1 : 0);
-            ExpSetGlobalVar_alg_EdgeChip_Enable(EDDEL);//是否外观排除
+            ExpSetGlobalVar_alg_EdgeChip_Enable(algorithmVars.EdgeChip_Enable ? 1 : 0);//是否外观排除
 
-            EDGRAY = (HTuple)algorithmVars.EdgeChip_Thr;
-            ExpSetGlobalVar_alg_EdgeChip_Thr(EDGRAY);//灰度阈值
+            ExpSetGlobalVar_alg_EdgeChip_Thr(algorithmVars.EdgeChip_Thr);//灰度阈值
 
-            EDLRCHA = (HTuple)algorithmVars.EdgeChip_RightLeftThr;
-            ExpSetGlobalVar_alg_EdgeChip_RightLeftThr(EDLRCHA);//去除左右阈值与晶元的灰度差
-            EDSIZE = (HTuple)algorithmVars.EdgeChip_Area;
-            ExpSetGlobalVar_alg_EdgeChip_Area(EDSIZE);
+            ExpSetGlobalVar_alg_EdgeChip_RightLeftThr(algorithmVars.EdgeChip_RightLeftThr);//去除左右阈值与晶元的灰度差
+            ExpSetGlobalVar_alg_EdgeChip_Area(algorithmVars.EdgeChip_Area);
 
-            EDRECTX = (HTuple)algorithmVars.EdgeChip_Width;
-            ExpSetGlobalVar_alg_EdgeChip_Width(EDRECTX);//宽度
-            EDRECTY = (HTuple)algorithmVars.EdgeChip_Height;
-            ExpSetGlobalVar_alg_EdgeChip_Height(EDRECTY);//矩形高
+            ExpSetGlobalVar_alg_EdgeChip_Width(algorithmVars.EdgeChip_Width);//宽度
+            ExpSetGlobalVar_alg_EdgeChip_Height(algorithmVars.EdgeChip_Height);//矩形高
 
             //隐裂
-            HIBDIR = (HTuple)algorithmVars.HideCrack_Direction;
-            ExpSetGlobalVar_alg_HideCrack_Direction(HIBDIR);
+            ExpSetGlobalVar_alg_HideCrack_Direction(algorithmVars.HideCrack_Direction);
 
-            HIENABLE = (HTuple)(algorithmVars.HideCrack_Enable ? 1 : 0);
-            ExpSetGlobalVar_alg_HideCrack_Enable(HIENABLE);
+            ExpSetGlobalVar_alg_HideCrack_Enable(algorithmVars.HideCrack_Enable ? 1 : 0);
 
-            HIERO = (HTuple)algorithmVars.HideCrack_Ero;
-            ExpSetGlobalVar_alg_HideCrack_Ero(HIERO);
-            HITHR = (HTuple)algorithmVars.HideCrack_Thr;
-            ExpSetGlobalVar_alg_HideCrack_Thr(HITHR);
-            HISIZE = (HTuple)algorithmVars.HideCrack_Area;
-            ExpSetGlobalVar_alg_HideCrack_Area(HISIZE);
-            HIGRAY = (HTuple)algorithmVars.HideCrack_Length;
-            ExpSetGlobalVar_alg_HideCrack_Length(HIGRAY);
+            ExpSetGlobalVar_alg_HideCrack_Ero(algorithmVars.HideCrack_Ero);
+            ExpSetGlobalVar_alg_HideCrack_Thr(algorithmVars.HideCrack_Thr);
+            ExpSetGlobalVar_alg_HideCrack_Area(algorithmVars.HideCrack_Area);
+            ExpSetGlobalVar_alg_HideCrack_Length(algorithmVars.HideCrack_Length);
 
 
             //崩边外观
 
-            EOENABLE = (HTuple)(algorithmVars.Edge_Enable ? 1 : 0);
-            ExpSetGlobalVar_alg_Edge_Enable(EOENABLE);
+            ExpSetGlobalVar_alg_Edge_Enable(algorithmVars.Edge_Enable ? 1 : 0);
 
-            EODIL = (HTuple)algorithmVars.Edge_Ero;
-            ExpSetGlobalVar_alg_Edge_Ero(EODIL);
-            EORECT = (HTuple)algorithmVars.Edge_BDDil;
-            ExpSetGlobalVar_alg_Edge_BDDil(EORECT);
-           GJX = (HTuple)algorithmVars.Edge_LRDil;
-            ExpSetGlobalVar_alg_Edge_LRDil(GJX);
+            ExpSetGlobalVar_alg_Edge_Ero(algorithmVars.Edge_Ero);
+            ExpSetGlobalVar_alg_Edge_BDDil(algorithmVars.Edge_BDDil);
+            ExpSetGlobalVar_alg_Edge_LRDil(algorithmVars.Edge_LRDil);
 
-            ODENABLE = (HTuple)algorithmVars.Edge_BDCarckSize;
-            ExpSetGlobalVar_alg_Edge_BDCarckSize(ODENABLE);
+            ExpSetGlobalVar_alg_Edge_BDCarckSize(algorithmVars.Edge_BDCarckSize);
 
-            ODDIL = (HTuple)algorithmVars.Edge_LRCarckSize;
-            ExpSetGlobalVar_alg_Edge_LRCarckSize(ODDIL);
-            ODCARCKSIZE = (HTuple)algorithmVars.Edge_UpDownThthreshold;
-            ExpSetGlobalVar_alg_Edge_UpDownThthreshold(ODCARCKSIZE);
+            ExpSetGlobalVar_alg_Edge_LRCarckSize(algorithmVars.Edge_LRCarckSize);
+            ExpSetGlobalVar_alg_Edge_UpDownThthreshold(algorithmVars.Edge_UpDownThthreshold);
 
             //内部填色
-            IHENABLE = (HTuple)(algorithmVars.InnerHide_Enable ? 1 : 0);
-            ExpSetGlobalVar_alg_InnerHide_Enable(IHENABLE);
-            IHDIL = (HTuple)algorithmVars.InnerHide_Dil;
-            ExpSetGlobalVar_alg_InnerHide_Dil(IHDIL);
-            IHERO = (HTuple)algorithmVars.InnerHide_Ero;
-            ExpSetGlobalVar_alg_InnerHide_Ero(IHERO);
-            IHTHRMIN = (HTuple)algorithmVars.InnerHide_ThrMin;
-            ExpSetGlobalVar_alg_InnerHide_ThrMin(IHTHRMIN);
-            IHTHRMAX = (HTuple)algorithmVars.InnerHide_ThrMax;
-            ExpSetGlobalVar_alg_InnerHide_ThrMax(IHTHRMAX);
-            IHSIZEMIN = (HTuple)algorithmVars.InnerHide_SizeMin;
-            ExpSetGlobalVar_alg_InnerHide_SizeMin(IHSIZEMIN);
+            ExpSetGlobalVar_alg_InnerHide_Enable(algorithmVars.InnerHide_Enable ? 1 : 0);
+            ExpSetGlobalVar_alg_InnerHide_Dil(algorithmVars.InnerHide_Dil);
+            ExpSetGlobalVar_alg_InnerHide_Ero(algorithmVars.InnerHide_Ero);
+            ExpSetGlobalVar_alg_InnerHide_ThrMin(algorithmVars.InnerHide_ThrMin);
+            ExpSetGlobalVar_alg_InnerHide_ThrMax(algorithmVars.InnerHide_ThrMax);
+            ExpSetGlobalVar_alg_InnerHide_SizeMin(algorithmVars.InnerHide_SizeMin);
 
 
 
             //老化1级角落烧边
-            CEENABLE =(HTuple)( algorithmVars.Chamfer_Enable ? 1 : 0);
-            ExpSetGlobalVar_alg_Chamfer_Enable(CEENABLE);
-            CEOLDTHRESHOLD = (HTuple)algorithmVars.Chamfer_OldThr;
-            ExpSetGlobalVar_alg_Chamfer_OldThr(CEOLDTHRESHOLD);
-            CEOLDSIZE = (HTuple)algorithmVars.Chamfer_OldSize;
-            ExpSetGlobalVar_alg_Chamfer_OldSize(CEOLDSIZE);
-            CEOLDERO = (HTuple)algorithmVars.Chamfer_OldEro;
-            ExpSetGlobalVar_alg_Chamfer_OldEro(CEOLDERO);
-            CTHRESHOLD = (HTuple)algorithmVars.Chamfer_Size;
-            ExpSetGlobalVar_alg_Chamfer_Size(CTHRESHOLD);
-            CTHRESHOLDERO = (HTuple)algorithmVars.Chamfer_Ero;
-            ExpSetGlobalVar_alg_Chamfer_Ero(CTHRESHOLDERO);
-            CTHTHRESHOLD = (HTuple)algorithmVars.Chamfer_Ththreshold;
-            ExpSetGlobalVar_alg_Chamfer_Ththreshold(CTHTHRESHOLD);
+            ExpSetGlobalVar_alg_Chamfer_Enable(algorithmVars.Chamfer_Enable ? 1 : 0);
+            ExpSetGlobalVar_alg_Chamfer_OldThr(algorithmVars.Chamfer_OldThr);
+            ExpSetGlobalVar_alg_Chamfer_OldSize(algorithmVars.Chamfer_OldSize);
+            ExpSetGlobalVar_alg_Chamfer_OldEro(algorithmVars.Chamfer_OldEro);
+            ExpSetGlobalVar_alg_Chamfer_Size(algorithmVars.Chamfer_Size);
+            ExpSetGlobalVar_alg_Chamfer_Ero(algorithmVars.Chamfer_Ero);
+            ExpSetGlobalVar_alg_Chamfer_Ththreshold(algorithmVars.Chamfer_Ththreshold);
 
 
             //烧穿（线切等）
-            LIISCROSSWISE = (HTuple)(algorithmVars.LineIvert_IsCrosswise ? 1 : 0);
-            ExpSetGlobalVar_alg_LineIvert_IsCrosswise(LIISCROSSWISE);
-            LIENABLE = (HTuple)(algorithmVars.LineIvert_Enable ? 1 : 0);
-            ExpSetGlobalVar_alg_LineIvert_Enable(LIENABLE);
-            LITHR = (HTuple)algorithmVars.LineIvert_Thr;
-            ExpSetGlobalVar_alg_LineIvert_Thr(LITHR);
-            LIWIDTH = (HTuple)algorithmVars.LineIvert_Count;
-            ExpSetGlobalVar_alg_LIneIvert_Count(LIWIDTH);
+            ExpSetGlobalVar_alg_LineIvert_IsCrosswise(algorithmVars.LineIvert_IsCrosswise ? 1 : 0);
+            ExpSetGlobalVar_alg_LineIvert_Enable(algorithmVars.LineIvert_Enable ? 1 : 0);
+            ExpSetGlobalVar_alg_LineIvert_Thr(algorithmVars.LineIvert_Thr);
+            ExpSetGlobalVar_alg_LIneIvert_Count(algorithmVars.LineIvert_Count);
 
-            LIDIRECTION = (HTuple)algorithmVars.LineIvert_Direction;                
-            ExpSetGlobalVar_alg_LineIvert_Direction(LIDIRECTION);
+            ExpSetGlobalVar_alg_LineIvert_Direction(algorithmVars.LineIvert_Direction);
 
 
             //矩形范围
-            WXDW = (HTuple)algorithmVars.ROI_LeftX;
-            ExpSetGlobalVar_alg_ROI_LeftX(WXDW);
-            WYDW = (HTuple)algorithmVars.ROI_LeftY;
-            ExpSetGlobalVar_alg_ROI_LeftY(WYDW);
-            HXDW = (HTuple)algorithmVars.ROI_RightX;
-            ExpSetGlobalVar_alg_ROI_RightX(HXDW);
-            HYDW = (HTuple)algorithmVars.ROI_RightY;
-            ExpSetGlobalVar_alg_ROI_RightY(HYDW);
+            ExpSetGlobalVar_alg_ROI_LeftX(algorithmVars.ROI_LeftX);
+            ExpSetGlobalVar_alg_ROI_LeftY(algorithmVars.ROI_LeftY);
+            ExpSetGlobalVar_alg_ROI_RightX(algorithmVars.ROI_RightX);
+            ExpSetGlobalVar_alg_ROI_RightY(algorithmVars.ROI_RightY);
 
             //白片专用
-            EnableBrokenNew = (HTuple)(algorithmVars.WhriteBreak_EnableBrokenNew ? 1 : 0);
-            ExpSetGlobalVar_alg_EnableBrokenNew(EnableBrokenNew);
-            ConerAare = (HTuple)algorithmVars.WhriteBreak_ConerAare;
-            ExpSetGlobalVar_alg_ConerAare(ConerAare);
-            ConerWith = (HTuple)algorithmVars.WhriteBreak_ConerWith;
-            ExpSetGlobalVar_alg_ConerWith(ConerWith);
+            ExpSetGlobalVar_alg_EnableBrokenNew(algorithmVars.WhriteBreak_EnableBrokenNew ? 1 : 0);
+            ExpSetGlobalVar_alg_ConerAare(algorithmVars.WhriteBreak_ConerAare);
+            ExpSetGlobalVar_alg_ConerWith(algorithmVars.WhriteBreak_ConerWith);
 
 
 
@@ -186,43 +113,29 @@ namespace AtvisionInspection
 
 
 
-            LrWith = (HTuple)algorithmVars.WhriteBreak_LrWith;
-            ExpSetGlobalVar_alg_LrWith(LrWith);
-            LrAare = (HTuple)algorithmVars.WhriteBreak_LrAare;
-            ExpSetGlobalVar_alg_LrAare(LrAare);
-            UdHeght = (HTuple)algorithmVars.WhriteBreak_UdHeght;
-            ExpSetGlobalVar_alg_UdHeght(UdHeght);
-            UdrAare = (HTuple)algorithmVars.WhriteBreak_UdrAare;
-            ExpSetGlobalVar_alg_UdrAare(UdrAare);
-            ThredNew = (HTuple)algorithmVars.WhriteBreak_ThredNew;
-            ExpSetGlobalVar_alg_ThredNew(ThredNew);
-            EnableBrokenNewBig = (HTuple)(algorithmVars.WhriteBreak_EnableBrokenNewBig ? 1 : 0);
-            ExpSetGlobalVar_alg_EnableBrokenNewBig(EnableBrokenNewBig);
+            ExpSetGlobalVar_alg_LrWith(algorithmVars.WhriteBreak_LrWith);
+            ExpSetGlobalVar_alg_LrAare(algorithmVars.WhriteBreak_LrAare);
+            ExpSetGlobalVar_alg_UdHeght(algorithmVars.WhriteBreak_UdHeght);
+            ExpSetGlobalVar_alg_UdrAare(algorithmVars.WhriteBreak_UdrAare);
+            ExpSetGlobalVar_alg_ThredNew(algorithmVars.WhriteBreak_ThredNew);
+            ExpSetGlobalVar_alg_EnableBrokenNewBig(algorithmVars.WhriteBreak_EnableBrokenNewBig ? 1 : 0);
 
 
 
             // EdgeChip_RightLeftThr was already sent above. This writes the same value to a second
             // global, so both engine variables always carry one setting.
-            HTuple Thr_RightLeft = null;
-            Thr_RightLeft = (HTuple)algorithmVars.EdgeChip_RightLeftThr;
-            ExpSetGlobalVar_alg_EdgeChiprRightLeft_Thr(Thr_RightLeft);
+            ExpSetGlobalVar_alg_EdgeChiprRightLeft_Thr(algorithmVars.EdgeChip_RightLeftThr);
 
             // EdgeChip_Enable also drives this second switch, so the edge-chip option turns both
             // globals on or off together.
-            HTuple EAdgeChip_HuiNei = null;
-            EAdgeChip_HuiNei = (HTuple)(algorithmVars.EdgeChip_Enable ? 1 : 0);           
-            ExpSetGlobalVar_alg_EnableAdgeChip(EAdgeChip_HuiNei);
+            ExpSetGlobalVar_alg_EnableAdgeChip(algorithmVars.EdgeChip_Enable ? 1 : 0);
 
-            HTuple EDGETHICK = null;
-            EDGETHICK = (HTuple)algorithmVars.Broken_connerLenthAbs;
-            ExpSetGlobalVar_alg_connerLenthAbs(EDGETHICK);
+            ExpSetGlobalVar_alg_connerLenthAbs(algorithmVars.Broken_connerLenthAbs);
 
-            HTuple DoubleSolor_GrayMean = (HTuple)algorithmVars.DoubleSolor_GrayMean;
-            ExpSetGlobalVar_alg_DoubleSolor_GrayMean(DoubleSolor_GrayMean);
+            ExpSetGlobalVar_alg_DoubleSolor_GrayMean(algorithmVars.DoubleSolor_GrayMean);
 
             //矫正阈值
-            HTuple Location_CorrectThr = (HTuple)algorithmVars.Location_CorrectThr;
-            ExpSetGlobalVar_alg_Correct_Thr(Location_CorrectThr);
+            ExpSetGlobalVar_alg_Correct_Thr(algorithmVars.Location_CorrectThr);
 
         }
 
@@ -340,14 +253,14 @@ namespace AtvisionInspection
             try
             {
 
-                HTuple christOfImageWeight, christOfImageHeight;
-                HOperatorSet.GetImageSize(Ho_ImageOri, out christOfImageWeight, out christOfImageHeight);
+                HTuple imageWidth, imageHeight;
+                HOperatorSet.GetImageSize(Ho_ImageOri, out imageWidth, out imageHeight);
                 // The buffer window is half the image size in each direction, so the returned
                 // picture is scaled down. For example, a 4000x3000 image gives a 2000x1500 result.
-                HOperatorSet.OpenWindow(0, 0, christOfImageWeight / 2, christOfImageHeight / 2, 0, "buffer", "", out iconHWin);
+                HOperatorSet.OpenWindow(0, 0, imageWidth / 2, imageHeight / 2, 0, "buffer", "", out iconHWin);
                 // Maps the whole image into the smaller window, so no part of the image is
                 // cropped.
-                HOperatorSet.SetPart(iconHWin, 0, 0, christOfImageHeight - 1, christOfImageWeight - 1);
+                HOperatorSet.SetPart(iconHWin, 0, 0, imageHeight - 1, imageWidth - 1);
                 string sFont = "";
                 // The font size comes from the operator settings, for example "Courier New-20"
                 // when Font_Size is 20.

@@ -214,12 +214,12 @@ namespace AtvisionInspection
                         AiAlgWriInfos.Add(new AtvisionAitype(Resource1.缺角, Resource1.SolorDetect_TALRADOR_AtAiimageDetect_AlgWri2));
                         AiAlgWriInfos.Add(new AtvisionAitype(Resource1.断面, Resource1.SolorDetect_TALRADOR_AtAiimageDetect_AlgWri3));
                         AiAlgWriInfos.Add(new AtvisionAitype(Resource1.脏污, Resource1.SolorDetect_TALRADOR_AtAiimageDetect_AlgWri4));
-                        int label1 = 0;
+                        int aiIndex = 0;
                         string info = Resource1.SolorDetect_TALRADOR_AtAiimageDetect____;
                         bool aiResult1 = true;
                         bool aiResult2 = true;
                         
-                        // label1 is the position of each model instance in the list. Findings from
+                        // aiIndex is the position of each model instance in the list. Findings from
                         // instances 0 and 2 clear aiResult1, and the others clear aiResult2. The
                         // merged image only gets the overall pass flag when both are still true.
                         foreach (var ai in AtvisionAiClassList)
@@ -247,11 +247,11 @@ namespace AtvisionInspection
                                                 {
                                                     if (item.LableName != Resource1.断面 || algorithmVars.Enable_AIFragment)
                                                     {
-                                                        execResultBoolList.Add(new ExecResultBool(item.LableName, item.DetectName, false, label1.ToString()));
+                                                        execResultBoolList.Add(new ExecResultBool(item.LableName, item.DetectName, false, aiIndex.ToString()));
                                                         info = info + item.DetectName + " ";
                                                         // Instances 0 and 2 feed one result flag, and
                                                         // instances 1 and 3 feed the other.
-                                                        if (label1 == 0 || label1 == 2)
+                                                        if (aiIndex == 0 || aiIndex == 2)
                                                             aiResult1 = false;
                                                         else
                                                             aiResult2 = false;
@@ -265,7 +265,7 @@ namespace AtvisionInspection
                                         aiAlgWri.Result = false;
                                 }
                             }
-                            label1++;
+                            aiIndex++;
                         }
                         var images = MergerImg(new Image[]{
                             atvisonAiBase.Images[0],
@@ -357,7 +357,7 @@ namespace AtvisionInspection
             // Scale factor about each region's centre: a pixel 10 px from the centre ends up 30 px
             // away.
             HTuple scale = 3;
-            HObject temp12 = null, temp1= null, temp_img1 = null, temp7 = null, temp_img2 = null, colorRegion = null;
+            HObject reducedImg = null, scaledImg = null, scaledRegion = null, scaledReducedImg = null, emphasizedImg = null;
 
             try
             {
@@ -371,12 +371,7 @@ namespace AtvisionInspection
                 foreach (var item in ngRegionInfos)
                 {
 
-                    var pointY = (HTuple)item.Point_Y;
-                    var pointX = (HTuple)item.Point_X;
-                    var phi = (HTuple)0;
-                    var len1 = (HTuple)item.Len1;
-                    var len2 = (HTuple)item.Len2;
-                    HOperatorSet.GenRectangle2(out HObject tempRegion, pointY, pointX, phi, len1, len2);
+                    HOperatorSet.GenRectangle2(out HObject tempRegion, item.Point_Y, item.Point_X, 0, item.Len1, item.Len2);
                     // A 5x5 dilation grows each box by 2 px on every side. For example, len1 10
                     // and len2 5 give about 21x11 px before and 25x15 px after.
                     HOperatorSet.DilationRectangle1(tempRegion, out tempRegion, 5, 5);
@@ -398,25 +393,22 @@ namespace AtvisionInspection
                     HOperatorSet.SelectObj(connectedNgRegion, out connectedRegion, i);
                     HOperatorSet.SmallestRectangle2(connectedRegion, out HTuple row, out HTuple column, out HTuple phi, out HTuple length1, out HTuple length2);
                     // Each temporary of the previous pass is released before it is made again.
-                    temp12?.Dispose();
-                    HOperatorSet.ReduceDomain(oriImg, connectedRegion, out temp12);
-                    temp_img1?.Dispose();
-                    HOperatorSet.GenImageConst(out temp_img1, "byte", w, h);
-
+                    reducedImg?.Dispose();
+                    HOperatorSet.ReduceDomain(oriImg, connectedRegion, out reducedImg);
                     HOperatorSet.HomMat2dIdentity(out HTuple hv_HomMat2DIdentity);
                     HOperatorSet.HomMat2dScale(hv_HomMat2DIdentity, scale, scale, row, column, out HTuple hv_HomMat2DScale);
-                    temp1?.Dispose();
-                    HOperatorSet.AffineTransImage(temp12, out temp1, hv_HomMat2DScale, "constant", "false");
-                    temp7?.Dispose();
-                    HOperatorSet.AffineTransRegion(connectedRegion, out temp7, hv_HomMat2DScale, "nearest_neighbor");
-                    temp_img2?.Dispose();
-                    HOperatorSet.ReduceDomain(temp1, temp7, out temp_img2);
-                    colorRegion?.Dispose();
-                    HOperatorSet.Emphasize(temp_img2, out colorRegion, length1, length2, 1);
+                    scaledImg?.Dispose();
+                    HOperatorSet.AffineTransImage(reducedImg, out scaledImg, hv_HomMat2DScale, "constant", "false");
+                    scaledRegion?.Dispose();
+                    HOperatorSet.AffineTransRegion(connectedRegion, out scaledRegion, hv_HomMat2DScale, "nearest_neighbor");
+                    scaledReducedImg?.Dispose();
+                    HOperatorSet.ReduceDomain(scaledImg, scaledRegion, out scaledReducedImg);
+                    emphasizedImg?.Dispose();
+                    HOperatorSet.Emphasize(scaledReducedImg, out emphasizedImg, length1, length2, 1);
 
                     // This writes into oriImg itself, so the caller's image carries the enlarged
                     // patches afterwards.
-                    HOperatorSet.OverpaintGray(oriImg, colorRegion);
+                    HOperatorSet.OverpaintGray(oriImg, emphasizedImg);
                     connectedRegion.Dispose();
                     //test print
                     if (_halHandle == null)
@@ -439,9 +431,9 @@ namespace AtvisionInspection
                     HOperatorSet.DispObj(oriImg, _halHandle);
                     HOperatorSet.SetDraw(_halHandle, "margin");
                     HOperatorSet.SetColor(_halHandle, "red");
-                    HOperatorSet.DispObj(temp7, _halHandle);
+                    HOperatorSet.DispObj(scaledRegion, _halHandle);
 
-                    HOperatorSet.SmallestRectangle1(temp7, out HTuple row1, out HTuple column1, out HTuple row2, out HTuple column2);
+                    HOperatorSet.SmallestRectangle1(scaledRegion, out HTuple row1, out HTuple column1, out HTuple row2, out HTuple column2);
                     HalconUtil.disp_message(_halHandle, ngFlawInfosEhance[i - 1], "window", row1, column2, "red", "false");
                 }
 
@@ -461,12 +453,11 @@ namespace AtvisionInspection
             }
             finally
             {
-                ClassBase.IDisposableUtils.Dispose(temp12);
-                ClassBase.IDisposableUtils.Dispose(temp1);
-                ClassBase.IDisposableUtils.Dispose(temp_img1);
-                ClassBase.IDisposableUtils.Dispose(temp_img2);
-                ClassBase.IDisposableUtils.Dispose(temp7);
-                ClassBase.IDisposableUtils.Dispose(colorRegion);
+                ClassBase.IDisposableUtils.Dispose(reducedImg);
+                ClassBase.IDisposableUtils.Dispose(scaledImg);
+                ClassBase.IDisposableUtils.Dispose(scaledReducedImg);
+                ClassBase.IDisposableUtils.Dispose(scaledRegion);
+                ClassBase.IDisposableUtils.Dispose(emphasizedImg);
 
             }
 
