@@ -59,30 +59,24 @@ namespace AtvisionInspection
             HObject region_Intensity_Connection = null;
             HObject region_Intensity_SelectShape = null;
             HObject region_Dilation = null;
-            HTuple hTuple = new HTuple();
-            HTuple hTuple2 = new HTuple();
-            HTuple hTuple3 = new HTuple();
-            HTuple hTuple4 = new HTuple();
-            HTuple hTuple5 = new HTuple();
-            HTuple hTuple6 = new HTuple();
-            HTuple tupleVal5 = new HTuple();
-            HTuple hTuple7 = new HTuple();
-            HTuple hTuple8 = new HTuple();
-            HTuple hTuple9 = new HTuple();
-            HTuple hTuple10 = new HTuple();
-            HTuple hTuple11 = new HTuple();
-            HTuple hTuple12 = new HTuple();
-            HTuple hTuple13 = new HTuple();
-            HTuple hTuple14 = new HTuple();
-            HTuple hTuple15 = new HTuple();
-            HTuple hTuple16 = new HTuple();
-            HTuple hTuple17 = new HTuple();
-            HTuple hTuple18 = new HTuple();
-            HTuple hTuple19 = new HTuple();
-            HTuple hTuple20 = new HTuple();
-            HTuple hTuple21 = new HTuple();
-            HTuple hTuple22 = new HTuple();
-            HTuple hTuple23 = new HTuple();
+            HTuple hv_Index = new HTuple();
+            HTuple hv_HatSize = new HTuple();
+            HTuple hv_End = new HTuple();
+            HTuple hv_Step = new HTuple();
+            HTuple hv_CandidateNum = new HTuple();
+            HTuple hv_ThresholdOffset = new HTuple();
+            HTuple hv_Mean = new HTuple();
+            HTuple hv_Deviation = new HTuple();
+            HTuple hv_Area = new HTuple();
+            HTuple hv_Row = new HTuple();
+            HTuple hv_Column = new HTuple();
+            HTuple hv_MinH = new HTuple();
+            HTuple hv_MaxH = new HTuple();
+            HTuple hv_RangeH = new HTuple();
+            HTuple hv_Min = new HTuple();
+            HTuple hv_Max = new HTuple();
+            HTuple hv_Range = new HTuple();
+            HTuple hv_Exception = new HTuple();
             // Every object starts as an empty object, so the Dispose calls on all exit paths act
             // on non-null objects even when processing stops early. Calling Dispose on null would
             // throw NullReferenceException.
@@ -131,7 +125,7 @@ namespace AtvisionInspection
                     // message and only releases the empty objects.
                     if ((int)new HTuple(ExpGetGlobalVar_alg_InnerHide_Enable().TupleLessEqual(0)) != 0)
                     {
-                        AT_AddExecResultBool(((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + RuntimeHelpers.GetObjectValue(MethodBase.GetCurrentMethod().Name), new HTuple(), 1, "INFO_内部隐裂检测Enable关闭");
+                        AT_AddExecResultBool(MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, new HTuple(), 1, "INFO_内部隐裂检测Enable关闭");
                         rgb_Img.Dispose();
                         rgb_H_Img.Dispose();
                         image_HoleMean.Dispose();
@@ -207,10 +201,9 @@ namespace AtvisionInspection
                         HOperatorSet.DilationCircle(region_B_Dilation, out HObject ho_RegionDilation2, 15);
                         region_B_Dilation.Dispose();
                         region_B_Dilation = ho_RegionDilation2;
-                        hTuple = new HTuple(20);
                         // The global erosion radius is set to 20 just before it is read, so
                         // whatever value was stored earlier does not reach this erosion.
-                        ExpSetGlobalVar_alg_InnerHide_Ero(hTuple);
+                        ExpSetGlobalVar_alg_InnerHide_Ero(20);
                         gray_Image_Erosion.Dispose();
                         // Eroding by 20 pixels keeps a band along the cell edge out of the domain
                         // set below. All later filters and thresholds work inside that domain.
@@ -232,24 +225,22 @@ namespace AtvisionInspection
                         image_ImageReduced.Dispose();
                         HOperatorSet.ReduceDomain(image_Emphasize, gray_Image_Erosion, out image_ImageReduced);
                         // 5x5 structuring image with 255 on the main diagonal, pixel (i, i) for i
-                        // = 0..4. The loop runs from 0 to size − 1 inclusive. Changing hTuple3
+                        // = 0..4. The loop runs from 0 to size − 1 inclusive. Changing hv_HatSize
                         // resizes both structuring images and their diagonals together.
-                        hTuple3 = 5;
+                        hv_HatSize = 5;
                         image_GenImageHat.Dispose();
-                        HOperatorSet.GenImageConst(out image_GenImageHat, "byte", hTuple3, hTuple3);
-                        for (hTuple4 = hTuple3 - 1, hTuple5 = 1, hTuple2 = 0; hTuple2.Continue(hTuple4, hTuple5); hTuple2 = hTuple2.TupleAdd(hTuple5))
+                        HOperatorSet.GenImageConst(out image_GenImageHat, "byte", hv_HatSize, hv_HatSize);
+                        for (hv_End = hv_HatSize - 1, hv_Step = 1, hv_Index = 0; hv_Index.Continue(hv_End, hv_Step); hv_Index = hv_Index.TupleAdd(hv_Step))
                         {
-                            HOperatorSet.SetGrayval(image_GenImageHat, hTuple2, hTuple2, 255);
+                            HOperatorSet.SetGrayval(image_GenImageHat, hv_Index, hv_Index, 255);
                         }
 
                         image_GenImageAntiHat.Dispose();
-                        HOperatorSet.GenImageConst(out image_GenImageAntiHat, "byte", hTuple3, hTuple3);
-                        // Same size, but with the anti-diagonal set, pixel (i, 4 − i). tupleVal5
-                        // and hTuple7 serve only as loop bounds here and are reassigned later for
-                        // the candidate count and the offset.
-                        for (tupleVal5 = hTuple3 - 1, hTuple7 = 1, hTuple2 = 0; hTuple2.Continue(tupleVal5, hTuple7); hTuple2 = hTuple2.TupleAdd(hTuple7))
+                        HOperatorSet.GenImageConst(out image_GenImageAntiHat, "byte", hv_HatSize, hv_HatSize);
+                        // Same size, but with the anti-diagonal set, pixel (i, 4 − i).
+                        for (hv_End = hv_HatSize - 1, hv_Step = 1, hv_Index = 0; hv_Index.Continue(hv_End, hv_Step); hv_Index = hv_Index.TupleAdd(hv_Step))
                         {
-                            HOperatorSet.SetGrayval(image_GenImageAntiHat, hTuple2, hTuple3 - 1 - hTuple2, 255);
+                            HOperatorSet.SetGrayval(image_GenImageAntiHat, hv_Index, hv_HatSize - 1 - hv_Index, 255);
                         }
 
                         image_GrayBothat.Dispose();
@@ -293,59 +284,59 @@ namespace AtvisionInspection
                         region_Sub_SelectShape.Dispose();
                         // Components under 30 pixels or over 99999 pixels are not counted.
                         HOperatorSet.SelectShape(region_Sub_Connection, out region_Sub_SelectShape, "area", "and", 30, 99999);
-                        HOperatorSet.CountObj(region_Sub_SelectShape, out tupleVal5);
+                        HOperatorSet.CountObj(region_Sub_SelectShape, out hv_CandidateNum);
                         // Offset added to the mean of the first-pass pixels to form the second
                         // threshold. Fewer candidates give a lower offset and so a more sensitive
                         // pass: up to 5 components give 10, 6 to 10 give 15, 11 to 20 give 20, and
                         // more than 20 keep 30. Zero candidates fall in the first band.
-                        hTuple7 = 30;
-                        if ((int)new HTuple(tupleVal5.TupleLessEqual(5)) != 0)
+                        hv_ThresholdOffset = 30;
+                        if ((int)new HTuple(hv_CandidateNum.TupleLessEqual(5)) != 0)
                         {
-                            hTuple7 = 10;
+                            hv_ThresholdOffset = 10;
                         }
-                        else if ((int)new HTuple(tupleVal5.TupleLessEqual(10)) != 0)
+                        else if ((int)new HTuple(hv_CandidateNum.TupleLessEqual(10)) != 0)
                         {
-                            hTuple7 = 15;
+                            hv_ThresholdOffset = 15;
                         }
-                        else if ((int)new HTuple(tupleVal5.TupleLessEqual(20)) != 0)
+                        else if ((int)new HTuple(hv_CandidateNum.TupleLessEqual(20)) != 0)
                         {
-                            hTuple7 = 20;
+                            hv_ThresholdOffset = 20;
                         }
 
                         // Mean gray value over every pixel of the first threshold, including
                         // components the area filter dropped. Example: a mean of 45 with 8
                         // components gives a second threshold of 45 + 15 = 60.
-                        HOperatorSet.Intensity(image_Sub_Threshold, image_Sub_AddImage, out hTuple8, out hTuple9);
+                        HOperatorSet.Intensity(image_Sub_Threshold, image_Sub_AddImage, out hv_Mean, out hv_Deviation);
                         // The first threshold region is released only after Intensity has read it.
                         image_Sub_Threshold.Dispose();
-                        HOperatorSet.Threshold(image_Sub_AddImage, out image_Sub_Threshold, hTuple8 + hTuple7, 255);
+                        HOperatorSet.Threshold(image_Sub_AddImage, out image_Sub_Threshold, hv_Mean + hv_ThresholdOffset, 255);
                         region_Intensity_Threshold.Dispose();
                         HOperatorSet.Connection(image_Sub_Threshold, out region_Intensity_Threshold);
                         region_Intensity_Connection.Dispose();
                         // Final components need at least 20 pixels.
                         HOperatorSet.SelectShape(region_Intensity_Threshold, out region_Intensity_Connection, "area", "and", 20, 99999);
-                        HOperatorSet.AreaCenter(region_Intensity_Connection, out hTuple10, out hTuple11, out hTuple12);
+                        HOperatorSet.AreaCenter(region_Intensity_Connection, out hv_Area, out hv_Row, out hv_Column);
                         region_Dilation.Dispose();
                         // The 10 pixel dilation gives the widened area drawn in blue.
                         HOperatorSet.DilationCircle(region_Intensity_Connection, out region_Dilation, 10);
-                        HOperatorSet.MinMaxGray(region_Dilation, rgb_H_Img, 0, out hTuple13, out hTuple14, out hTuple15);
+                        HOperatorSet.MinMaxGray(region_Dilation, rgb_H_Img, 0, out hv_MinH, out hv_MaxH, out hv_RangeH);
                         // Percent 0 gives the true minimum and maximum within the widened area.
-                        HOperatorSet.MinMaxGray(region_Dilation, rgb_Img, 0, out hTuple16, out hTuple17, out hTuple18);
+                        HOperatorSet.MinMaxGray(region_Dilation, rgb_Img, 0, out hv_Min, out hv_Max, out hv_Range);
                         // When no component survives, the area tuple is empty and this comparison
                         // is false. Otherwise every area is at least 20, so the defect branch
                         // runs.
-                        if ((int)new HTuple(hTuple10.TupleGreater(0)) != 0)
+                        if ((int)new HTuple(hv_Area.TupleGreater(0)) != 0)
                         {
                             // Flag 0 marks a cell with cracks. Flag 1 is written when none are
                             // found or detection is disabled, and flag 0 with the error text in
                             // the catch below.
-                            AT_AddExecResultBool(((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + RuntimeHelpers.GetObjectValue(MethodBase.GetCurrentMethod().Name), new HTuple(), 0, "Result");
-                            AT_AddExecRegion(region_Intensity_Connection, ((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + RuntimeHelpers.GetObjectValue(MethodBase.GetCurrentMethod().Name), new HTuple(), "red", 0, "Result:正常");
-                            AT_AddExecRegion(region_Dilation, ((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + RuntimeHelpers.GetObjectValue(MethodBase.GetCurrentMethod().Name), 0, "blue", 0, "Result:BOTAW，AW区域范围扩大10pixel");
+                            AT_AddExecResultBool(MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, new HTuple(), 0, "Result");
+                            AT_AddExecRegion(region_Intensity_Connection, MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, new HTuple(), "red", 0, "Result:正常");
+                            AT_AddExecRegion(region_Dilation, MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, 0, "blue", 0, "Result:BOTAW，AW区域范围扩大10pixel");
                         }
                         else
                         {
-                            AT_AddExecResultBool(((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + RuntimeHelpers.GetObjectValue(MethodBase.GetCurrentMethod().Name), new HTuple(), 1, "Result");
+                            AT_AddExecResultBool(MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, new HTuple(), 1, "Result");
                         }
 
                         rgb_Img.Dispose();
@@ -389,10 +380,10 @@ namespace AtvisionInspection
                 }
                 catch (HalconException ex)
                 {
-                    ex.ToHTuple(out hTuple19);
-                    AT_AddErrorInfor(((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + RuntimeHelpers.GetObjectValue(MethodBase.GetCurrentMethod().Name), hTuple19);
-                    AT_AddExecResultBool(((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + MethodBase.GetCurrentMethod().Name, new HTuple(), 0, hTuple19);
-                    AT_ThrowHalconException(((object.ReferenceEquals(MethodBase.GetCurrentMethod().DeclaringType, null)) ? ("") : (MethodBase.GetCurrentMethod().DeclaringType.FullName)) + "." + MethodBase.GetCurrentMethod().Name, hTuple19);
+                    ex.ToHTuple(out hv_Exception);
+                    AT_AddErrorInfor(MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, hv_Exception);
+                    AT_AddExecResultBool(MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, new HTuple(), 0, hv_Exception);
+                    AT_ThrowHalconException(MethodBase.GetCurrentMethod().DeclaringType.FullName + "." + MethodBase.GetCurrentMethod().Name, hv_Exception);
                 }
 
                 // Runs after both branches above and after the inner catch when
