@@ -157,9 +157,9 @@ namespace AtvisionInspection
             switch (index)
             {
                 case 0: xOffset = 0; yOffset = 0; break;
-                case 1: xOffset = (int)672; yOffset = 0; break;
-                case 2: xOffset = 0; yOffset = (int)672; break;
-                case 3: xOffset = (int)672; yOffset = (int)672; break;
+                case 1: xOffset = 672; yOffset = 0; break;
+                case 2: xOffset = 0; yOffset = 672; break;
+                case 3: xOffset = 672; yOffset = 672; break;
                 default:
                     break;
             }
@@ -183,31 +183,31 @@ namespace AtvisionInspection
                 if (at != null && score >= at.SetScore)
                 {
                     ImgIsok = false;
-                    Rectangle re = new Rectangle((int)prediction.Rectangle.X - 5 <= 0 ? 0 : (int)prediction.Rectangle.X - 5, (int)prediction.Rectangle.Y - 10, (int)prediction.Rectangle.Width + 20, (int)prediction.Rectangle.Height + 20);
+                    Rectangle box = new Rectangle((int)prediction.Rectangle.X - 5 <= 0 ? 0 : (int)prediction.Rectangle.X - 5, (int)prediction.Rectangle.Y - 10, (int)prediction.Rectangle.Width + 20, (int)prediction.Rectangle.Height + 20);
                     using (Pen pen = new Pen(prediction.Label.Color, 2))
-                        draw.DrawRectangles(pen, new Rectangle[] { re });
-                    float xx = prediction.Rectangle.X;
-                    float yy = prediction.Rectangle.Y;
+                        draw.DrawRectangles(pen, new Rectangle[] { box });
+                    float labelX = prediction.Rectangle.X;
+                    float labelY = prediction.Rectangle.Y;
                     if (prediction.Rectangle.X < 30)
                     {
-                        xx = prediction.Rectangle.X + prediction.Rectangle.Height;
+                        labelX = prediction.Rectangle.X + prediction.Rectangle.Height;
                     }
                     if (prediction.Rectangle.X > 600)
                     {
-                        xx = prediction.Rectangle.X - prediction.Rectangle.Height;
+                        labelX = prediction.Rectangle.X - prediction.Rectangle.Height;
                     }
-                    if (yy < 30)
+                    if (labelY < 30)
                     {
-                        yy = prediction.Rectangle.Y + prediction.Rectangle.Width;
+                        labelY = prediction.Rectangle.Y + prediction.Rectangle.Width;
                     }
-                    if (yy > 600)
+                    if (labelY > 600)
                     {
-                        yy = prediction.Rectangle.Y - prediction.Rectangle.Width;
+                        labelY = prediction.Rectangle.Y - prediction.Rectangle.Width;
                     }
-                    float w = xx - 10, h = yy - 30;
+                    float textX = labelX - 10, textY = labelY - 30;
                     using (Font font = new Font("微软雅黑", 25, GraphicsUnit.Pixel))
                     using (SolidBrush brush = new SolidBrush(prediction.Label.Color))
-                        draw.DrawString($"{at.DetectName}-{score}", font, brush, new PointF(w, h));//画小字体
+                        draw.DrawString($"{at.DetectName}-{score}", font, brush, new PointF(textX, textY));//画小字体
                     at.ResScore.Add(score);//算法生效的标签ng
 
                     for (int i = 0; i < atvisionAitypesList.Count; i++)
@@ -218,14 +218,12 @@ namespace AtvisionInspection
                             atvisionAitypesList[i].Result = false;//检测结果
                             double finalX = prediction.Rectangle.X + prediction.Rectangle.Width / 2d + xOffset;
                             double finalY = prediction.Rectangle.Y + prediction.Rectangle.Height / 2d + yOffset;
-                            var tmpLen1 = prediction.Rectangle.Width;
-                            var tmpLen2 = prediction.Rectangle.Height;
                             atvisionAitypesList[i].NgRegionInfos.Add(new NgRegionInfo(
                                 atvisionAitypesList[i].DetectName,
                                 finalX,
                                 finalY,
-                                tmpLen1,
-                                tmpLen2,
+                                prediction.Rectangle.Width,
+                                prediction.Rectangle.Height,
                                 prediction.Score));
 
                             atvisionAitypesList[i].ngPoints.Add(new NgPoint(atvisionAitypesList[i].DetectName, finalX, finalY, 672 * 2, 672 * 2));
@@ -243,11 +241,11 @@ namespace AtvisionInspection
             try
             {
                 BinaryFormatter binary = new BinaryFormatter();
-                AT_Ai_Data AT_Ai_Data = binary.Deserialize(fileStream) as AT_Ai_Data;
-                byte[] tmpbyte = new byte[AT_Ai_Data.aiData.Length - 4];
-                Array.Copy(AT_Ai_Data.aiData, 2, tmpbyte, 0, tmpbyte.Length);
+                AT_Ai_Data modelFile = binary.Deserialize(fileStream) as AT_Ai_Data;
+                byte[] modelBytes = new byte[modelFile.aiData.Length - 4];
+                Array.Copy(modelFile.aiData, 2, modelBytes, 0, modelBytes.Length);
 
-                Scorer = new ATvision_AI.YoloScorer<ATvision_AI.Models.YoloCocoP5Model>(tmpbyte, null, isGpu);
+                Scorer = new ATvision_AI.YoloScorer<ATvision_AI.Models.YoloCocoP5Model>(modelBytes, null, isGpu);
                 fileStream.Close();
                 this.imageIndex = imageIndex;
                 atvisionAitypesList.Add(new AtvisionAitype("划伤", "划伤", 0.4));

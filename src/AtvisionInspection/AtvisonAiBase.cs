@@ -902,29 +902,28 @@ namespace AtvisionInspection
             HTuple newheight;
             // The three channels are interleaved into 4 bytes per pixel, with the fourth channel
             // set to 255. This matches the 32-bit ARGB layout used below.
-            HOperatorSet.InterleaveChannels(ho_image, out HObject imggroup, GetString(590), GetString(602),
+            HOperatorSet.InterleaveChannels(ho_image, out HObject interleaved, GetString(590), GetString(602),
                              255);
             // The returned width is the row length in bytes, so the pixel width is width / 4. For
             // example, a 128-pixel tile gives 512.
-            HOperatorSet.GetImagePointer1(imggroup, out HTuple rgbphotoPointer, out HTuple type, out width,
+            HOperatorSet.GetImagePointer1(interleaved, out HTuple pointer, out HTuple type, out width,
                 out newheight);
-            nint scanAX_pointer = (nint)rgbphotoPointer;
-            // This bitmap wraps HALCON's buffer directly. It is valid only while imggroup lives,
+            // This bitmap wraps HALCON's buffer directly. It is valid only while interleaved lives,
             // so it is drawn into an independent bitmap before anything else happens.
-            var BITMAPBACK = new Bitmap(width / 4, newheight, width, System.Drawing.Imaging.PixelFormat.Format32bppArgb, scanAX_pointer);
+            var argbWrapper = new Bitmap(width / 4, newheight, width, System.Drawing.Imaging.PixelFormat.Format32bppArgb, (nint)pointer);
             // The 24-bit bitmap owns its own pixel memory, so it stays valid after the HALCON
             // objects are released. The caller, through Images, owns it.
-            res24 = new Bitmap(BITMAPBACK.Width, BITMAPBACK.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            res24 = new Bitmap(argbWrapper.Width, argbWrapper.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(res24);
             //定义一个矩形，大小和图片相同
-            System.Drawing.Rectangle r = new System.Drawing.Rectangle(0, 0, BITMAPBACK.Width, BITMAPBACK.Height);
+            System.Drawing.Rectangle r = new System.Drawing.Rectangle(0, 0, argbWrapper.Width, argbWrapper.Height);
             //把原始图像绘制到这个矩形中，则会创建一张格式为Format24bppRgb的图像
-            g.DrawImage(BITMAPBACK, r);
+            g.DrawImage(argbWrapper, r);
             g.Dispose();
             // The wrapper, then the HALCON buffer it wraps, are released. The 24-bit copy returned
             // to the caller is unaffected.
-            BITMAPBACK.Dispose();
-            imggroup.Dispose();
+            argbWrapper.Dispose();
+            interleaved.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -934,9 +933,9 @@ namespace AtvisionInspection
             {
                 // Each bitmap is disposed, and null entries are skipped. The list is emptied
                 // afterwards, so later tiles start at index 0.
-                for (long i = 0; i < Images.Count; i++)
+                for (int i = 0; i < Images.Count; i++)
                 {
-                    Images[(int)i]?.Dispose();
+                    Images[i]?.Dispose();
                 }
                 Images.Clear();
             }

@@ -15,17 +15,17 @@ namespace AtvisionInspection
         /// </summary>
         public void DetecUnreggller(HObject ho_Image, out HTuple hv_IsGoon1)
         {
-            HObject ho_RegionLight, ho_RegionErosion, ho_Rectangle;
-            HObject ho_Region2, ho_ConnectedRegions, ho_SelectedRegions;
+            HObject ho_RegionLight, ho_BoundingBox, ho_Rectangle;
+            HObject ho_Frame, ho_ConnectedRegions, ho_SelectedRegions;
             HObject ho_RegionIntersection;
             HTuple hv_Area, hv_Row, hv_Column;
-            HTuple hv_Row1, hv_Column1, hv_Row2, hv_Column2, hv_Chamfer_Area;
+            HTuple hv_Row1, hv_Column1, hv_Row2, hv_Column2, hv_FrameArea;
             HTuple hv_NumConnected;
             // Initialize local and output iconic variables 
             HOperatorSet.GenEmptyObj(out ho_RegionLight);
-            HOperatorSet.GenEmptyObj(out ho_RegionErosion);
+            HOperatorSet.GenEmptyObj(out ho_BoundingBox);
             HOperatorSet.GenEmptyObj(out ho_Rectangle);
-            HOperatorSet.GenEmptyObj(out ho_Region2);
+            HOperatorSet.GenEmptyObj(out ho_Frame);
             HOperatorSet.GenEmptyObj(out ho_ConnectedRegions);
             HOperatorSet.GenEmptyObj(out ho_SelectedRegions);
             HOperatorSet.GenEmptyObj(out ho_RegionIntersection);
@@ -59,15 +59,15 @@ namespace AtvisionInspection
                 try
                 {
                     ho_Rectangle.Dispose();
-                    // The inner box is shrunk by 10 px on each side, and Region2 is the full box
+                    // The inner box is shrunk by 10 px on each side, and Frame is the full box
                     // minus the inner box. Example: box rows 0..1000 gives inner rows 10..990, so
                     // the frame keeps rows 0..9 and 991..1000, and likewise for columns.
                     HOperatorSet.GenRectangle1(out ho_Rectangle, hv_Row1 + 10, hv_Column1 + 10, 
                         hv_Row2 - 10, hv_Column2 - 10);
-                    ho_RegionErosion.Dispose();
-                    HOperatorSet.GenRectangle1(out ho_RegionErosion,hv_Row1,hv_Column1, hv_Row2,hv_Column2);
-                    ho_Region2.Dispose(); 
-                    HOperatorSet.Difference(ho_RegionErosion, ho_Rectangle, out ho_Region2);
+                    ho_BoundingBox.Dispose();
+                    HOperatorSet.GenRectangle1(out ho_BoundingBox,hv_Row1,hv_Column1, hv_Row2,hv_Column2);
+                    ho_Frame.Dispose(); 
+                    HOperatorSet.Difference(ho_BoundingBox, ho_Rectangle, out ho_Frame);
                     ho_RegionLight.Dispose();
                     //Use_ExtenBar_Threshold_LightPixel
                     HOperatorSet.Threshold(ho_Image, out ho_RegionLight,20, 240);
@@ -82,15 +82,15 @@ namespace AtvisionInspection
                         ((new HTuple(100000)).TupleConcat(200)), ((new HTuple(9999999)).TupleConcat(
                         10000)));
                     ho_RegionIntersection.Dispose();
-                    HOperatorSet.Intersection(ho_SelectedRegions, ho_Region2, out ho_RegionIntersection
+                    HOperatorSet.Intersection(ho_SelectedRegions, ho_Frame, out ho_RegionIntersection
                         );
-                    HOperatorSet.AreaCenter(ho_RegionIntersection, out hv_Chamfer_Area, out hv_Row,
+                    HOperatorSet.AreaCenter(ho_RegionIntersection, out hv_FrameArea, out hv_Row,
                         out hv_Column);
                     HOperatorSet.CountObj(ho_RegionIntersection, out hv_NumConnected);
                     hv_IsGoon1 = 0;
                     // The test is strictly greater than 1000, so an overlap of exactly 1000 pixels
                     // still gives 0.
-                    if ((int)(new HTuple(hv_Chamfer_Area.TupleGreater(1000))) != 0)
+                    if ((int)(new HTuple(hv_FrameArea.TupleGreater(1000))) != 0)
                     {
                         hv_IsGoon1 = 1;
                     }
@@ -105,9 +105,9 @@ namespace AtvisionInspection
                     hv_IsGoon1 = 1;
                 }
                 ho_RegionLight.Dispose();
-                ho_RegionErosion.Dispose();
+                ho_BoundingBox.Dispose();
                 ho_Rectangle.Dispose();
-                ho_Region2.Dispose();
+                ho_Frame.Dispose();
                 ho_ConnectedRegions.Dispose();
                 ho_SelectedRegions.Dispose();
                 ho_RegionIntersection.Dispose();
@@ -118,9 +118,9 @@ namespace AtvisionInspection
                 // Errors outside the inner block release every region and reach the caller instead
                 // of setting a result.
                 ho_RegionLight.Dispose();
-                ho_RegionErosion.Dispose();
+                ho_BoundingBox.Dispose();
                 ho_Rectangle.Dispose();
-                ho_Region2.Dispose();
+                ho_Frame.Dispose();
                 ho_ConnectedRegions.Dispose();
                 ho_SelectedRegions.Dispose();
                 ho_RegionIntersection.Dispose();
@@ -155,11 +155,11 @@ namespace AtvisionInspection
         }
         private Image MergerImg(Image[] arrMap, bool Res)
         {
-            // The bitmap is 2x tile width wide and 2x tile height high, even though the locals are
-            // named the other way round. Every tile is drawn at tile 0's size.
-            int height = arrMap[0].Width*2;
-            int width = arrMap[0].Height*2 ;
-            Bitmap bmp = new Bitmap(height, width);
+            // The bitmap is 2x tile width wide and 2x tile height high. Every tile is drawn at
+            // tile 0's size.
+            int width = arrMap[0].Width*2;
+            int height = arrMap[0].Height*2 ;
+            Bitmap bmp = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(bmp);
             g.Clear(Color.White);
             g.DrawImage(arrMap[0], 0, 0, arrMap[0].Width, arrMap[0].Height);
@@ -214,10 +214,8 @@ namespace AtvisionInspection
     }
     public class resueltData
     {
-        string DetectName1;
-        int idd;
-        public string DetectName { get => DetectName1; set => DetectName1 = value; }
-        public int id { get => idd; set => idd = value; }
+        public string DetectName { get; set; }
+        public int id { get; set; }
 
         public resueltData(string DetectName, int id)
         {
