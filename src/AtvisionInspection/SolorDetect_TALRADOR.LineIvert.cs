@@ -51,7 +51,7 @@ namespace AtvisionInspection
 
             try
             {
-                AT_CountSecondsStart((HTuple)"线痕检测");
+                AT_CountSecondsStart("线痕检测");
                 try
                 {
                     #region 线痕检测
@@ -134,16 +134,16 @@ namespace AtvisionInspection
                         hv_PC = 1;
                         ExpSetGlobalVar_alg_LineIvert_Direction(hv_PC);
 
-                        AT_AddExecDataValue((HTuple)"线痕检测", (HTuple)"isDetectCrosswise", (HTuple)"横向", (HTuple)"CrosswiseNumber",
-                                (HTuple)hv_Number);
+                        AT_AddExecDataValue("线痕检测", "isDetectCrosswise", "横向", "CrosswiseNumber",
+                                hv_Number);
                     }
                     else
                     {
                         hv_PC = 0;
                         ExpSetGlobalVar_alg_LineIvert_Direction(hv_PC);
 
-                        AT_AddExecDataValue((HTuple)"线痕检测", (HTuple)"isDetectCrosswise", (HTuple)"纵向", (HTuple)"LongwiseNumber",
-                                (HTuple)hv_Number);
+                        AT_AddExecDataValue("线痕检测", "isDetectCrosswise", "纵向", "LongwiseNumber",
+                                hv_Number);
                     }
 
 
@@ -153,8 +153,8 @@ namespace AtvisionInspection
                     // result is always 1 and the method returns early.
                     if ((int)(new HTuple(ExpGetGlobalVar_alg_LineIvert_Enable().TupleLessEqual(0))) != 0)
                     {
-                        AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)1,
-                                (HTuple)"成功");
+                        AT_AddExecResultBool("线痕检测", "线痕检测", 1,
+                                "成功");
                         // The early return bypasses the disposal at the end of the block, so every
                         // object is released here as well.
                         ho_rect.Dispose();
@@ -180,52 +180,52 @@ namespace AtvisionInspection
                     {
                         if ((int)(new HTuple(hv_Number.TupleGreater(3))) != 0)
                         {
-                            AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)0,
-                                    (HTuple)"成功");
+                            AT_AddExecResultBool("线痕检测", "线痕检测", 0,
+                                    "成功");
                             // The thresholded region is logged as far as it lies inside the rectangle.
-                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
-                                    (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
+                            AT_AddExecRegion(ho_RegionIntersection, "线痕检测", "ho_RegionIntersection",
+                                    "区域", "CornflowerBlue", 0, "线痕检测ho_RegionIntersection");
 
 
 
-                            AT_AddExecRegion(ho_SelectedRegions, (HTuple)"线痕检测", (HTuple)"横向", (HTuple)"区域",
-                                    (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"横向检测区域");
+                            AT_AddExecRegion(ho_SelectedRegions, "线痕检测", "横向", "区域",
+                                    "CornflowerBlue", 0, "横向检测区域");
                         }
                         else if ((int)(new HTuple(hv_Number.TupleLessEqual(3))) != 0)
                         {
-                            AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)1,
-                                    (HTuple)"成功");
-                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
-                                    (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
+                            AT_AddExecResultBool("线痕检测", "线痕检测", 1,
+                                    "成功");
+                            AT_AddExecRegion(ho_RegionIntersection, "线痕检测", "ho_RegionIntersection",
+                                    "区域", "CornflowerBlue", 0, "线痕检测ho_RegionIntersection");
 
 
-                            AT_AddExecRegion(ho_SelectedRegions, (HTuple)"线痕检测", (HTuple)"纵向", (HTuple)"区域",
-                                    (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"纵向检测区域");
+                            AT_AddExecRegion(ho_SelectedRegions, "线痕检测", "纵向", "区域",
+                                    "CornflowerBlue", 0, "纵向检测区域");
                         }
                     }
                     else
                     {
                         if ((int)(new HTuple(hv_Number.TupleLessEqual(3))) != 0)
                         {
-                            AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)0,
-                                    (HTuple)"成功");
-                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
-                                    (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
+                            AT_AddExecResultBool("线痕检测", "线痕检测", 0,
+                                    "成功");
+                            AT_AddExecRegion(ho_RegionIntersection, "线痕检测", "ho_RegionIntersection",
+                                    "区域", "CornflowerBlue", 0, "线痕检测ho_RegionIntersection");
 
 
-                            AT_AddExecRegion(ho_SelectedRegions, (HTuple)"线痕检测", (HTuple)"纵向", (HTuple)"区域",
-                                    (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"纵向检测区域");
+                            AT_AddExecRegion(ho_SelectedRegions, "线痕检测", "纵向", "区域",
+                                    "CornflowerBlue", 0, "纵向检测区域");
                         }
                         else if ((int)(new HTuple(hv_Number.TupleGreater(3))) != 0)
                         {
-                            AT_AddExecResultBool((HTuple)"线痕检测", (HTuple)"线痕检测", (HTuple)1,
-                                    (HTuple)"成功");
-                            AT_AddExecRegion(ho_RegionIntersection, (HTuple)"线痕检测", (HTuple)"ho_RegionIntersection",
-                                    (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"线痕检测ho_RegionIntersection");
+                            AT_AddExecResultBool("线痕检测", "线痕检测", 1,
+                                    "成功");
+                            AT_AddExecRegion(ho_RegionIntersection, "线痕检测", "ho_RegionIntersection",
+                                    "区域", "CornflowerBlue", 0, "线痕检测ho_RegionIntersection");
 
 
-                            AT_AddExecRegion(ho_SelectedRegions, (HTuple)"线痕检测", (HTuple)"横向", (HTuple)"区域",
-                                    (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"横向检测区域");
+                            AT_AddExecRegion(ho_SelectedRegions, "线痕检测", "横向", "区域",
+                                    "CornflowerBlue", 0, "横向检测区域");
                         }
                     }
                     #endregion
@@ -237,8 +237,8 @@ namespace AtvisionInspection
                     // Inner handler: records the HALCON error text and a 0 result under this
                     // step's name, then rethrows through the shared helper.
                     HDevExpDefaultException1.ToHTuple(out ex_0);
-                    AT_AddErrorInfor((HTuple)"线痕检测", (HTuple)ex_0);
-                    AT_AddExecResultBool((HTuple)"OK", (HTuple)"线痕检测", (HTuple)0, (HTuple)ex_0);
+                    AT_AddErrorInfor("线痕检测", ex_0);
+                    AT_AddExecResultBool("OK", "线痕检测", 0, ex_0);
                     AT_ThrowHalconException("线痕检测", ex_0);
 
                 }
@@ -246,9 +246,9 @@ namespace AtvisionInspection
 
                 // Timing is stopped and reported only when the inner block finishes without
                 // throwing.
-                AT_CountSecondsStop((HTuple)"线痕检测", ref timeStr);
+                AT_CountSecondsStop("线痕检测", ref timeStr);
 
-                AT_AddTestInfo((HTuple)"线痕检测", (HTuple)timeStr);
+                AT_AddTestInfo("线痕检测", timeStr);
                 ho_rect.Dispose();
                 ho_SmallRectangle.Dispose();
                 ho_ImageZoom.Dispose();
@@ -313,7 +313,7 @@ namespace AtvisionInspection
 
             try
             {
-                AT_CountSecondsStart((HTuple)"双片检测");
+                AT_CountSecondsStart("双片检测");
 
             try
             {
@@ -344,15 +344,15 @@ namespace AtvisionInspection
                 // inner mean is below the configured value.
                 if ((int)(new HTuple(ExpGetGlobalVar_alg_DoubleSolor_GrayMean().TupleNotEqual(0))).TupleAnd(new HTuple(hv_grayMean.TupleLess(ExpGetGlobalVar_alg_DoubleSolor_GrayMean()))) != 0)
                 {
-                    AT_AddExecRegion(ho_RegionErosion, (HTuple)"双片检测", (HTuple)"ho_RegionErosion",
-                            (HTuple)"区域", (HTuple)"CornflowerBlue", (HTuple)0, (HTuple)"双片检测ho_RegionErosion");
+                    AT_AddExecRegion(ho_RegionErosion, "双片检测", "ho_RegionErosion",
+                            "区域", "CornflowerBlue", 0, "双片检测ho_RegionErosion");
 
                     hv_isDetectOK = 0;
                     // Result 0 is recorded for the double-wafer step, and both camera-capture
                     // entries are recorded with value 1.
-                    AT_AddExecResultBool((HTuple)"双片检测", (HTuple)"双片检测", (HTuple)0, (HTuple)"双片检测正常");
-                    AT_AddExecResultBool((HTuple)"双片检测相机采集图片成功", (HTuple)"双片检测", (HTuple)1, (HTuple)"双片检测相机采集图片成功");
-                    AT_AddExecResultBool((HTuple)"双片检测相机采集图片失败", (HTuple)"双片检测", (HTuple)1, (HTuple)"双片检测相机采集图片失败");
+                    AT_AddExecResultBool("双片检测", "双片检测", 0, "双片检测正常");
+                    AT_AddExecResultBool("双片检测相机采集图片成功", "双片检测", 1, "双片检测相机采集图片成功");
+                    AT_AddExecResultBool("双片检测相机采集图片失败", "双片检测", 1, "双片检测相机采集图片失败");
                 }
                 #endregion
 
@@ -361,15 +361,15 @@ namespace AtvisionInspection
             catch (HalconException HDevExpDefaultException1)
             {
                 HDevExpDefaultException1.ToHTuple(out ex_0);
-                AT_AddErrorInfor((HTuple)"双片检测", (HTuple)ex_0);
-                AT_AddExecResultBool((HTuple)"OK", (HTuple)"双片检测", (HTuple)0, (HTuple)ex_0);
+                AT_AddErrorInfor("双片检测", ex_0);
+                AT_AddExecResultBool("OK", "双片检测", 0, ex_0);
                 AT_ThrowHalconException("双片检测", ex_0);
 
             }
         
-                AT_CountSecondsStop((HTuple)"双片检测", ref timeStr);
+                AT_CountSecondsStop("双片检测", ref timeStr);
 
-                AT_AddTestInfo((HTuple)"双片检测", (HTuple)timeStr);
+                AT_AddTestInfo("双片检测", timeStr);
 
                 // Released only on the normal path. The outer handler releases them when a
                 // HalconException escapes.
