@@ -24,10 +24,10 @@ namespace AtvisionInspection
                 ImageReduced0 = null, DynThreshold1 = null;
             HTuple ImageWidth = new HTuple(), ImageHeight = new HTuple(),
                 FeaturesInner = new HTuple(),
-                J = new HTuple(), JJKK = new HTuple(), CheckItem = new HTuple(),
-                JJK = new HTuple(), GeSelectObj = new HTuple(), GeCount = new HTuple(),
+                J = new HTuple(), K = new HTuple(), Shift = new HTuple(),
+                StripArea = new HTuple(), StripRow = new HTuple(), StripColumn = new HTuple(),
                 GrayMeanOuter = new HTuple(), GrayMeanInner = new HTuple(), grayMeanSub = new HTuple(), grayMeanSubGreater = new HTuple(), FeaturesRight = new HTuple(),
-                Kfst_FromObj = new HTuple(), Kscd_FromObj = new HTuple(), Kthd_FromObj = new HTuple(), Kfth_FromObj = new HTuple(), Exception = null;
+                StripRow1 = new HTuple(), StripColumn1 = new HTuple(), StripRow2 = new HTuple(), StripColumn2 = new HTuple(), Exception = null;
             // Every object starts as an empty object, so each Dispose on every exit path is valid
             // even if processing stops early.
             HOperatorSet.GenEmptyObj(out ImageMix);
@@ -242,30 +242,30 @@ namespace AtvisionInspection
                             HOperatorSet.SelectObj(ConnectedRegions33, out ObjectSelected13, J);
                             // The first strip is shifted 2 rows down and the second 2 rows up,
                             // moving each slightly towards the cell interior.
-                            CheckItem = 2;
+                            Shift = 2;
                             if ((int)(new HTuple(J.TupleEqual(2))) != 0)
                             {
-                                CheckItem = -2;
+                                Shift = -2;
                             }
                             ObjectSelected14.Dispose();
-                            HOperatorSet.MoveRegion(ObjectSelected13, out ObjectSelected14, CheckItem, 0);
+                            HOperatorSet.MoveRegion(ObjectSelected13, out ObjectSelected14, Shift, 0);
 
-                            HOperatorSet.SmallestRectangle1(ObjectSelected14, out Kfst_FromObj, out Kscd_FromObj, out Kthd_FromObj, out Kfth_FromObj);
+                            HOperatorSet.SmallestRectangle1(ObjectSelected14, out StripRow1, out StripColumn1, out StripRow2, out StripColumn2);
                             // 计算面积---中心点------------------------------------------------------
-                            HOperatorSet.AreaCenter(ObjectSelected14, out JJK, out GeSelectObj, out GeCount);
+                            HOperatorSet.AreaCenter(ObjectSelected14, out StripArea, out StripRow, out StripColumn);
 
                             SelectedRegions2.Dispose();
                             HOperatorSet.Intersection(RegionDynThresh, ObjectSelected14, out SelectedRegions2);
-                            HOperatorSet.SmallestRectangle1(SelectedRegions2, out HTuple Kscd, out HTuple Kthd, out HTuple Kfth, out HTuple row_Max);
+                            HOperatorSet.SmallestRectangle1(SelectedRegions2, out HTuple ChipRow1, out HTuple ChipColumn1, out HTuple ChipRow2, out HTuple ChipColumn2);
                             if ((int)(new HTuple(J.TupleEqual(1))) != 0)
                             {
                                 SelectedRegions3.Dispose();
-                                HOperatorSet.SelectShape(SelectedRegions2, out SelectedRegions3, "row2", "and", GeSelectObj - 10, GeSelectObj + 5);
+                                HOperatorSet.SelectShape(SelectedRegions2, out SelectedRegions3, "row2", "and", StripRow - 10, StripRow + 5);
                             }
                             else
                             {
                                 SelectedRegions3.Dispose();
-                                HOperatorSet.SelectShape(SelectedRegions2, out SelectedRegions3, "row", "and", GeSelectObj - 10, GeSelectObj + 10);
+                                HOperatorSet.SelectShape(SelectedRegions2, out SelectedRegions3, "row", "and", StripRow - 10, StripRow + 10);
                             }
                             RegionUnion1.Dispose();
                             // Merging and then re-splitting joins pieces that touch into a single
@@ -357,19 +357,19 @@ namespace AtvisionInspection
                     {
                         HTuple end_val152 = 2;
                         HTuple step_val152 = 1;
-                        for (JJKK = 1; JJKK.Continue(end_val152, step_val152); JJKK = JJKK.TupleAdd(step_val152))
+                        for (K = 1; K.Continue(end_val152, step_val152); K = K.TupleAdd(step_val152))
                         {
                             ObjectSelected15.Dispose();
-                            HOperatorSet.SelectObj(ConnectedRegions35, out ObjectSelected15, JJKK);
-                            CheckItem = 2;
-                            if ((int)(new HTuple(JJKK.TupleEqual(2))) != 0)
+                            HOperatorSet.SelectObj(ConnectedRegions35, out ObjectSelected15, K);
+                            Shift = 2;
+                            if ((int)(new HTuple(K.TupleEqual(2))) != 0)
                             {
-                                CheckItem = -2;
+                                Shift = -2;
                             }
                             MoveRegion.Dispose();
                             // Shifts the strips 2 columns towards the interior: the first one
                             // right, the second one left.
-                            HOperatorSet.MoveRegion(ObjectSelected15, out MoveRegion, 0, CheckItem);
+                            HOperatorSet.MoveRegion(ObjectSelected15, out MoveRegion, 0, Shift);
 
                             ObjectSelected17.Dispose();
                             // Eroding by a 1x10 rectangle trims about 5 rows from each end of the
@@ -386,7 +386,7 @@ namespace AtvisionInspection
                             HOperatorSet.Union1(SelectedRegions2, out RegionUnion1);
                             SelectedRegions2.Dispose();
                             HOperatorSet.Connection(RegionUnion1, out SelectedRegions2);
-                            HOperatorSet.CountObj(SelectedRegions2, out HTuple KKw);
+                            HOperatorSet.CountObj(SelectedRegions2, out HTuple ChipCount);
                             ConnectedRegions34.Dispose();
                             HOperatorSet.DilationCircle(SelectedRegions2, out ConnectedRegions34, 8);
                             ObjectSelected16.Dispose();

@@ -21,9 +21,9 @@ namespace AtvisionInspection
         public override void TestMain()
         {
             Stopwatch sw = new Stopwatch();
-            string detectTime = string.Empty;
-            string detectTime2 = string.Empty;
-            string detectTime3 = string.Empty;
+            string aiTime = string.Empty;
+            string tradTime = string.Empty;
+            string totalTime = string.Empty;
             try
             {
                 sw.Start();
@@ -32,13 +32,13 @@ namespace AtvisionInspection
                 // global image stays usable for the classic checks and the display below.
                 var img = AtAiimageDetect(new AcqImageInfo(ExpGetGlobalVar_glo_Image().CopyObj(1, -1)), algorithmVars, false); ;
                 stopwatchAi.Stop();
-                detectTime = stopwatchAi.ElapsedMilliseconds.ToString();
+                aiTime = stopwatchAi.ElapsedMilliseconds.ToString();
                 stopwatch.Restart();
                 TestTradion();
                 stopwatch.Stop();
-                detectTime2 = stopwatch.ElapsedMilliseconds.ToString();
+                tradTime = stopwatch.ElapsedMilliseconds.ToString();
                 sw.Stop();
-                detectTime3 = sw.ElapsedMilliseconds.ToString();
+                totalTime = sw.ElapsedMilliseconds.ToString();
                 if (algorithmVars.Enable_Ai)
                 {
                     // The AI region is added here only if AtAiimageDetect did not already add it
@@ -64,7 +64,7 @@ namespace AtvisionInspection
 
                 SW.Stop();
                 testTime = SW.ElapsedMilliseconds.ToString();
-                LogUtil.LogResult(TimeAi + Resource1.SolorDetect_TALRADOR_TestMain__TestMain异常__ + detectTime + "   " + timeTradSignal + Resource1.SolorDetect_TALRADOR_TestMain__TestMain传统__ + detectTime2 + Resource1.SolorDetect_TALRADOR_TestMain__TestMain两者耗时__ + detectTime3 + Resource1.SolorDetect_TALRADOR_TestMain__SolorDetect_ZPYL总耗时 + testTime);
+                LogUtil.LogResult(TimeAi + Resource1.SolorDetect_TALRADOR_TestMain__TestMain异常__ + aiTime + "   " + timeTradSignal + Resource1.SolorDetect_TALRADOR_TestMain__TestMain传统__ + tradTime + Resource1.SolorDetect_TALRADOR_TestMain__TestMain两者耗时__ + totalTime + Resource1.SolorDetect_TALRADOR_TestMain__SolorDetect_ZPYL总耗时 + testTime);
             }
         }
 
@@ -161,21 +161,21 @@ namespace AtvisionInspection
 
                     HObject ho_model;
                     AtvisonAiBase atvisonAiBase = new AtvisonAiBase();
-                    HTuple tuple_Empty = new HTuple();
-                    HTuple tuple_Empty2 = new HTuple();
+                    HTuple isGoon = new HTuple();
+                    HTuple isIrregular = new HTuple();
                     //test Time
                     Stopwatch Sw = new Stopwatch();
 
                     Sw.Restart();
                     //1.检测抽测
-                    DetectEmpty(out tuple_Empty);
+                    DetectEmpty(out isGoon);
                     Sw.Stop();
                     // During the initialisation run the timing text gets an extra prefix so it can
                     // be told apart from a production run.
                     var timeAi0 = (isINI ? "初始化：[空片检测]: " : "") + "[空片检测]: " + Sw.ElapsedMilliseconds.ToString();
                     Sw.Restart();
                     //2.传统检测不规则图形
-                    DetecUnreggller(aiBitmap.Ho_Image, out tuple_Empty2
+                    DetecUnreggller(aiBitmap.Ho_Image, out isIrregular
                         
                       );
                     Sw.Stop();
@@ -184,7 +184,7 @@ namespace AtvisionInspection
                     // If the empty-wafer check gives 0 or the irregular-shape check gives 1, the
                     // tiles are cut from the image loaded at initialisation, not from the acquired
                     // one. That image is the field `image`, filled by IniAtAial.
-                    if (tuple_Empty == 0 || tuple_Empty2 == 1)
+                    if (isGoon == 0 || isIrregular == 1)
                     {
 
                         atvisonAiBase.ImageSegmentation(image.CopyObj(1, -1), 1344, 2, out ho_model);

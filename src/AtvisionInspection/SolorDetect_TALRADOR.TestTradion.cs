@@ -172,7 +172,7 @@ namespace AtvisionInspection
         public void GenSeachRoi()
         {
             // 局部初始化
-            HObject ho_ImageSub = null;
+            HObject ho_Background = null;
             HObject RectangleMax = null;
             HTuple hv_Row2Sub = new HTuple();
             HTuple hv_Col1Sub = new HTuple();
@@ -181,29 +181,29 @@ namespace AtvisionInspection
             HTuple hv_Exception = null;
 
             // 初始化
-            HOperatorSet.GenEmptyObj(out ho_ImageSub);
+            HOperatorSet.GenEmptyObj(out ho_Background);
             HOperatorSet.GenEmptyObj(out RectangleMax);
             try
             {
                 try
                 {
-                    // Threshold replaces ho_ImageSub through its out parameter, so the empty
+                    // Threshold replaces ho_Background through its out parameter, so the empty
                     // object made above is released first.
-                    ho_ImageSub.Dispose();
+                    ho_Background.Dispose();
                     {
                         if (algorithmVars.Enable_BlackGroud)
                         {
-                            HOperatorSet.Threshold(ExpGetGlobalVar_glo_Image(), out ho_ImageSub, 0, 10);
+                            HOperatorSet.Threshold(ExpGetGlobalVar_glo_Image(), out ho_Background, 0, 10);
                         }
                         else
                         {
-                            HOperatorSet.Threshold(ExpGetGlobalVar_glo_Image(), out ho_ImageSub, 240, 255);
+                            HOperatorSet.Threshold(ExpGetGlobalVar_glo_Image(), out ho_Background, 240, 255);
                         }
                             
                     }
                     ///SmallestRectangle1(Region, Row1, Column1, Row2, Column2) 
                     ///获取区域的平行外接矩形。
-                    HOperatorSet.SmallestRectangle1(ho_ImageSub, out hv_Row1Sub, out hv_Col1Sub,
+                    HOperatorSet.SmallestRectangle1(ho_Background, out hv_Row1Sub, out hv_Col1Sub,
                         out hv_Row2Sub, out hv_Col2Sub);
                     // The X globals receive rows and the Y globals receive columns. Readers pass
                     // them back in that order, as GenRectangle1 below and ImageCorrect do.
@@ -227,13 +227,13 @@ namespace AtvisionInspection
 
                     AT_ThrowHalconException("execName", hv_Exception);
                 }
-                ho_ImageSub.Dispose();
+                ho_Background.Dispose();
                 RectangleMax.Dispose();
                 return;
             }
             catch (HalconException HDevExpDefaultException)
             {
-                ho_ImageSub.Dispose();
+                ho_Background.Dispose();
                 RectangleMax.Dispose();
 
 
