@@ -132,21 +132,21 @@ namespace AtvisionInspection
             var ho_ImageReduced = new HObject();
             var ho_Difference = new HObject();
             var ho_BrokenAll = new HObject();
-            var ho_ip = new HObject();
+            var ho_Broken = new HObject();
             var ho_Region = new HObject();
             var ho_TrainRegion = new HObject();
             var hv_Area = new HTuple();
             var hv_argRow = new HTuple();
             var hv_argColumn = new HTuple();
-            var hv_ip_Area = new HTuple();
-            var hv_ip_row = new HTuple();
+            var hv_MinDiameter = new HTuple();
+            var hv_MaxDiameter = new HTuple();
             HTuple hv_ExecTime = null;
 
             HOperatorSet.GenEmptyObj(out ho_SolarExtand);
             HOperatorSet.GenEmptyObj(out ho_ImageReduced);
             HOperatorSet.GenEmptyObj(out ho_Difference);
             HOperatorSet.GenEmptyObj(out ho_BrokenAll);
-            HOperatorSet.GenEmptyObj(out ho_ip);
+            HOperatorSet.GenEmptyObj(out ho_Broken);
             HOperatorSet.GenEmptyObj(out ho_Region);
             HOperatorSet.GenEmptyObj(out ho_TrainRegion);
             try
@@ -164,7 +164,7 @@ namespace AtvisionInspection
                         ho_ImageReduced.Dispose();
                         ho_Difference.Dispose();
                         ho_BrokenAll.Dispose();
-                        ho_ip.Dispose();
+                        ho_Broken.Dispose();
                         ho_Region.Dispose();
                         ho_TrainRegion.Dispose();
 
@@ -191,12 +191,12 @@ namespace AtvisionInspection
                     ho_BrokenAll.Dispose();
                     HOperatorSet.SelectShape(ho_Difference, out ho_BrokenAll, "area", "or", 5, 99999999);
 
-                    ho_ip.Dispose();
+                    ho_Broken.Dispose();
                     // A candidate counts as a defect only when both its min_diameter is at least
                     // the width limit and its max_diameter is at least the depth limit.
                     HOperatorSet.SelectShape(
                         ho_Difference,
-                        out ho_ip,
+                        out ho_Broken,
                         new HTuple("min_diameter").TupleConcat("max_diameter"),
                         "and",
                         hv_Width.TupleConcat(hv_BorderWidth),
@@ -204,7 +204,7 @@ namespace AtvisionInspection
                     );
 
                     ho_Region.Dispose();
-                    HOperatorSet.Union1(ho_ip, out ho_Region);
+                    HOperatorSet.Union1(ho_Broken, out ho_Region);
                     ho_TrainRegion.Dispose();
                     // Dilating by 2 pixels makes the marked region easier to see. The area test
                     // afterwards uses the dilated region, but an empty union stays empty.
@@ -214,8 +214,8 @@ namespace AtvisionInspection
                     // chip fails with 0.
                     if ((int)(new HTuple(hv_Area.TupleGreater(0))) != 0)
                     {
-                        HOperatorSet.RegionFeatures(ho_ip, "min_diameter", out hv_ip_Area);
-                        HOperatorSet.RegionFeatures(ho_ip, "max_diameter", out hv_ip_row);
+                        HOperatorSet.RegionFeatures(ho_Broken, "min_diameter", out hv_MinDiameter);
+                        HOperatorSet.RegionFeatures(ho_Broken, "max_diameter", out hv_MaxDiameter);
                         // The smallest diameters among the defects are converted back to physical
                         // units by multiplying by the scale. Both values take the minimum over all
                         // defect regions.
@@ -223,14 +223,14 @@ namespace AtvisionInspection
                             @"#开始DetectBroken=",
                             "min_diameter",
                             @"min_diameter",
-                            hv_ip_Area.TupleMin() * this.ExpGetGlobalVar_alg_Base_Scale(),
+                            hv_MinDiameter.TupleMin() * this.ExpGetGlobalVar_alg_Base_Scale(),
                             "应排除尺寸:根据用户输入的宽度和深度条件反正，默认180um;"
                         );
                         this.AT_AddExecDataValue(
                             @"#开始DetectBroken=",
                             "max_diameter",
                             @"max_diameter",
-                            hv_ip_row.TupleMin() * this.ExpGetGlobalVar_alg_Base_Scale(),
+                            hv_MaxDiameter.TupleMin() * this.ExpGetGlobalVar_alg_Base_Scale(),
                             "应排除尺寸:根据用户输入的宽度和深度条件反正，默认180um;"
                         );
                         this.AT_AddExecResultBool(@"#开始DetectBroken=", @"缺陷检测设置参数", 0, "#结束DetectBroken=");
@@ -256,7 +256,7 @@ namespace AtvisionInspection
                 ho_ImageReduced.Dispose();
                 ho_Difference.Dispose();
                 ho_BrokenAll.Dispose();
-                ho_ip.Dispose();
+                ho_Broken.Dispose();
                 ho_Region.Dispose();
                 ho_TrainRegion.Dispose();
             }
@@ -266,7 +266,7 @@ namespace AtvisionInspection
                 ho_ImageReduced.Dispose();
                 ho_Difference.Dispose();
                 ho_BrokenAll.Dispose();
-                ho_ip.Dispose();
+                ho_Broken.Dispose();
                 ho_Region.Dispose();
                 ho_TrainRegion.Dispose();
                 throw exception1;

@@ -1,5 +1,5 @@
 // Stand-in for MVTec HALCON's operator class (HalconDotNet.HOperatorSet), which can't be had here:
-// object, image and region operators that the plug-in's running jobs reach, doing what HALCON's
+// object, image and region operators that the plug-in reaches here, doing what HALCON's
 // reference manual says for the parameter values the plug-in passes. A parameter value an
 // operator doesn't know (such as an empty string) raises a HalconException, as HALCON does.
 using System;
