@@ -2,7 +2,6 @@ using ATAiData;
 using ATvision_AI;
 using ATvision_AI.Models;
 using ClassBase;
-using Microsoft.ML.OnnxRuntime;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

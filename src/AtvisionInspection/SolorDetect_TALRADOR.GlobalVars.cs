@@ -239,11 +239,9 @@ namespace AtvisionInspection
             // with a stale model of an earlier cell.
             HOperatorSet.GenEmptyObj(out ho_SolarRegion);
             ExpSetGlobalVar_glo_SolarRegion(ho_SolarRegion);
-            HObject ho_RegionErosion;
-            // The local is named after an erosion result but is handed to the model-region slot,
-            // so the slot name, not the local name, decides what gets cleared here.
-            HOperatorSet.GenEmptyObj(out ho_RegionErosion);
-            ExpSetGlobalVar_glo_RegionSolarModel(ho_RegionErosion);
+            HObject ho_RegionSolarModel;
+            HOperatorSet.GenEmptyObj(out ho_RegionSolarModel);
+            ExpSetGlobalVar_glo_RegionSolarModel(ho_RegionSolarModel);
 
 
             HObject ho_TopLineXLD;

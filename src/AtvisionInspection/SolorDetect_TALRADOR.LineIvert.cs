@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using ATAiData;
 using ClassBase;
 using HalconDotNet;
-using Microsoft.ML.OnnxRuntime.Tensors;
 
 namespace AtvisionInspection
 {

@@ -1,12 +1,9 @@
 #define _UNICODE
 using ClassBase;
 using HalconDotNet;
-using Microsoft.ML.OnnxRuntime;
-using Microsoft.ML.OnnxRuntime.Tensors;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using Point = HalconDotNet.HTuple;
 namespace AtvisionInspection
 {
     public partial class SolorDetect_TALRADOR : ImgProcessBase
