@@ -267,16 +267,16 @@ namespace AtvisionInspection
                             }
                             aiIndex++;
                         }
-                        var images = MergerImg(new Image[]{
+                        var mergedTiles = MergerImg(new Image[]{
                             atvisonAiBase.Images[0],
                             atvisonAiBase.Images[1],
                             atvisonAiBase.Images[2],
                             atvisonAiBase.Images[3]}, aiResult1 && aiResult2);
                         // The empty object is released straight away because Bitmap24ToHObject
                         // assigns a new object through its out parameter.
-                        HOperatorSet.GenEmptyObj(out HObject UnionObj2);
-                        UnionObj2.Dispose();
-                        Bitmap24ToHObject((Bitmap)images, out UnionObj2);
+                        HOperatorSet.GenEmptyObj(out HObject aiImages);
+                        aiImages.Dispose();
+                        Bitmap24ToHObject((Bitmap)mergedTiles, out aiImages);
                         HObject EnhancedImage;
                         // With no NG regions the model image is copied, not enhanced, so disposing
                         // ho_model below does not affect EnhancedImage.
@@ -290,16 +290,16 @@ namespace AtvisionInspection
                             EnhanceImage(ho_model, NgRegionInfos, out EnhancedImage);
                         }
                        
-                        // UnionObj2 ends up holding two objects: the merged tile bitmap first,
+                        // aiImages ends up holding two objects: the merged tile bitmap first,
                         // then the enhanced full image.
-                        ConcatObj(UnionObj2, EnhancedImage, out UnionObj2);
+                        ConcatObj(aiImages, EnhancedImage, out aiImages);
                         EnhancedImage?.Dispose();
                         ho_model?.Dispose();
-                        // Copies are handed to ImgProData and AT_AddExecRegion because UnionObj2
+                        // Copies are handed to ImgProData and AT_AddExecRegion because aiImages
                         // is disposed right after.
-                        imgProData = new ImgProData(UnionObj2.CopyObj(1, -1), aiBitmap.WaferId);
-                        AT_AddExecRegion(UnionObj2.CopyObj(1, -1), Resource1.SolorDetect_TALRADOR_AiRegionName, Resource1.SolorDetect_TALRADOR_AiRegionColor, Resource1.SolorDetect_TALRADOR_AiRegionColor2, Resource1.SolorDetect_TALRADOR_AiRegionDraw, 0, "");
-                        UnionObj2?.Dispose();
+                        imgProData = new ImgProData(aiImages.CopyObj(1, -1), aiBitmap.WaferId);
+                        AT_AddExecRegion(aiImages.CopyObj(1, -1), Resource1.SolorDetect_TALRADOR_AiRegionName, Resource1.SolorDetect_TALRADOR_AiRegionColor, Resource1.SolorDetect_TALRADOR_AiRegionColor2, Resource1.SolorDetect_TALRADOR_AiRegionDraw, 0, "");
+                        aiImages?.Dispose();
                         //释放Image
                         foreach (var image1 in atvisonAiBase.Images)
                             image1?.Dispose();
