@@ -353,7 +353,6 @@ namespace AtvisionInspection
                 return;
             }
             enhancedImg = null;
-            HTuple h, w;
             // Scale factor about each region's centre: a pixel 10 px from the centre ends up 30 px
             // away.
             HTuple scale = 3;
@@ -361,7 +360,6 @@ namespace AtvisionInspection
 
             try
             {
-                HOperatorSet.GetImageSize(oriImg, out w, out h); //obtain the image size
                 HObject ngRegions = null, union_NgRegion= null, connectedNgRegion = null;
                 HOperatorSet.GenEmptyObj(out ngRegions);
                 HOperatorSet.GenEmptyObj(out union_NgRegion);
